@@ -1,0 +1,58 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using AISWebCommon;
+using System.IO;
+
+namespace FixedAssetsManagement
+{
+    public class Global : System.Web.HttpApplication
+    {
+        protected void Application_Start(object sender, EventArgs e)
+        {
+            if (File.Exists(Server.MapPath("~") + "\\StartDebug.txt"))
+            {
+                Common.ISINDEBUGMODE = true;
+            }
+            if (File.Exists(Server.MapPath("~") + "\\EndDebug.txt"))
+            {
+                Common.ISINDEBUGMODE = false;
+            }
+        }
+
+        protected void Session_Start(object sender, EventArgs e)
+        {
+            if (File.Exists(Server.MapPath("~") + "\\StartDebug.txt"))
+            {
+                Common.ISINDEBUGMODE = true;
+            }
+            if (File.Exists(Server.MapPath("~") + "\\EndDebug.txt"))
+            {
+                Common.ISINDEBUGMODE = false;
+            }
+        }
+
+        protected void Application_BeginRequest(object sender, EventArgs e)
+        {
+        }
+
+        protected void Application_AuthenticateRequest(object sender, EventArgs e)
+        {
+
+        }
+
+        protected void Application_Error(object sender, EventArgs e)
+        {
+        }
+
+        protected void Session_End(object sender, EventArgs e)
+        {
+
+        }
+
+        protected void Application_End(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

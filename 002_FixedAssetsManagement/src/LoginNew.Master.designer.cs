@@ -1,0 +1,8 @@
+namespace FixedAssetsManagement
+{
+    public partial class LoginNew
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.ContentPlaceHolder ContentPlaceHolder1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace FixedAssetsManagement
+{
+    public partial class UsageSummaryReport
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

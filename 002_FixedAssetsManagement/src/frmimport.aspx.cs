@@ -1,0 +1,605 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Data;
+using System.Data.SqlClient;
+using AjaxControlToolkit;
+using AISWebCommon;
+
+namespace FixedAssetsManagement
+{
+    public partial class frmimport : System.Web.UI.Page
+    {
+        DataTable dttemp = new DataTable();
+        bool isservicecontract;
+        bool vendorcode;
+        System.Data.Common.DbConnection conn;
+        String facode;
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            conn = AISWebCommon.Common.GetConnection("conn");
+            isservicecontract = false;
+        }
+
+        protected void btnvalidate_Click(object sender, EventArgs e)
+        {
+            initialization();
+            if (validated())
+            {
+                btnsvdb.Enabled = true;
+
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "Error", "javascript:alert('Sheet Validated Successfully');", true);
+
+            }
+
+            else
+            {
+                btnsvdb.Enabled = false;
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "Error", "javascript:alert('Not A Valid Sheet :- " + clsFAMenu.Error + "');", true);
+            }
+        }
+        public void initialization()
+        {
+            clsFAMenu.colldata = new List<coldata>();
+
+            foreach (GridViewRow dr in GridCol.Rows)
+            {
+                coldata coll = new coldata();
+                AjaxControlToolkit.ComboBox cmb = ((AjaxControlToolkit.ComboBox)dr.FindControl("ddl"));
+                coll.Code = AISWebCommon.Common.MyCStr(cmb.SelectedValue);
+                coll.text = AISWebCommon.Common.MyCStr(dr.Cells[0].Text);
+                clsFAMenu.colldata.Add(coll);
+            }
+
+        }
+        public bool validated()
+        {
+            bool flag = true;
+            int colcount = AISWebCommon.Common.MycInt(gv_GridView.HeaderRow.Cells.Count);
+            for (int row = 0; row < gv_GridView.Rows.Count; row++)
+            {
+                for (int col = 0; col < colcount; col++)
+                {
+                    string cells = string.Empty;
+                    DataTable dt = null;
+                    string sqlstr = string.Empty;
+
+                    string colhv = AISWebCommon.Common.MyCStr(gv_GridView.HeaderRow.Cells[col].Text);
+
+                    foreach (coldata item in clsFAMenu.colldata)
+                    {
+                        if (AISWebCommon.Common.AISCompareString(colhv, item.text) == AISCompareStringResult.Equal)
+                        {
+                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("code")) == AISCompareStringResult.Equal)
+                            {
+                                cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                cells = cells.Replace("&nbsp;", "").Trim();
+                                if (AISWebCommon.Common.MyLen(cells) > 0)
+                                {
+
+                                    sqlstr = "select * from ERP_FA_FixedAssets where code='" + cells.Replace("'", "''") + "'";
+                                    dt = AISWebCommon.Common.GetTable(sqlstr, "temp", conn, (System.Data.Common.DbTransaction)null, 0);
+                                    if (dt != null)
+                                    {
+                                        if (dt.Rows.Count > 0)
+                                        {
+                                            clsFAMenu.Error = " Fixed Asset Code  At Row" + row + " And Column" + col + "" + "All Ready Exist";
+                                            return false;
+                                        }
+                                    }
+                                }
+
+                                else
+                                {
+                                    clsFAMenu.Error = " Fixed Asset Code Couldn't Be Blank At Row" + row + " And Column" + col + "";
+                                    return false;
+                                }
+                            }
+                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("icode")) == AISCompareStringResult.Equal)
+                            {
+                                cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                cells = cells.Replace("&nbsp;", "").Trim();
+                                if (AISWebCommon.Common.MyLen(cells) > 0)
+                                {
+
+                                    sqlstr = "select * from ERP_Store_ItemMaster where code='" + cells.Replace("'", "''") + "'";
+
+                                    dt = AISWebCommon.Common.GetTable(sqlstr, "temp", conn, (System.Data.Common.DbTransaction)null, 0);
+                                    if (dt != null)
+                                    {
+                                        if (dt.Rows.Count > 0 && AISWebCommon.Common.MyCDbl(dt.Rows[0]["fixedassets"]) == 1)
+                                        {
+
+                                        }
+                                        else
+                                        {
+                                            clsFAMenu.Error = " Item Code  At Row" + row + " And Column" + col + "" + "Dors not Exist";
+                                            return false;
+                                        }
+
+                                    }
+                                }
+                                else
+                                {
+                                    clsFAMenu.Error = " Item Code Couldn't Be Blank At Row" + row + " And Column" + col + "";
+                                    return false;
+                                }
+                            }
+
+                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("currloc")) == AISCompareStringResult.Equal)
+                            {
+                                cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                cells = cells.Replace("&nbsp;", "").Trim();
+                                if (AISWebCommon.Common.MyLen(cells) > 0)
+                                {
+
+                                    sqlstr = "select * from ERP_FA_LocationMasternew where acode='" + cells.Replace("'", "''") + "'";
+
+                                    dt = AISWebCommon.Common.GetTable(sqlstr, "temp", conn, (System.Data.Common.DbTransaction)null, 0);
+                                    if (dt != null)
+                                    {
+                                        if (dt.Rows.Count > 0)
+                                        {
+
+                                        }
+                                        else
+                                        {
+                                            clsFAMenu.Error = " Location Code  At Row" + row + " And Column" + col + "" + "Does not Exist";
+                                            return false;
+                                        }
+
+                                    }
+                                }
+                            }
+                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("vcode")) == AISCompareStringResult.Equal)
+                            {
+                                cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                cells = cells.Replace("&nbsp;", "").Trim();
+                                if (AISWebCommon.Common.MyLen(cells) > 0)
+                                {
+                                    isservicecontract = true;
+                                    sqlstr = "select * from ERP_Vendor where code='" + cells.Replace("'", "''") + "'";
+                                    dt = AISWebCommon.Common.GetTable(sqlstr, "temp", conn, (System.Data.Common.DbTransaction)null, 0);
+                                    if (dt != null)
+                                    {
+                                        if (dt.Rows.Count > 0)
+                                        {
+
+                                        }
+                                        else
+                                        {
+                                            clsFAMenu.Error = " Vender Code  At Row" + row + " And Column" + col + "" + "Dors not Exist";
+                                            return false;
+                                        }
+
+                                    }
+                                }
+                                else
+                                {
+                                    isservicecontract = false;
+                                }
+                            }
+                            if (isservicecontract == true)
+                            {
+                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("StartDate")) == AISCompareStringResult.Equal)
+                                {
+                                    cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                    cells = cells.Replace("&nbsp;", "").Trim();
+                                    if (AISWebCommon.Common.MyLen(cells) > 0)
+                                    {
+
+                                    }
+                                    else
+                                    {
+                                        clsFAMenu.Error = " Start Date  At Row" + row + " And Column" + col + "" + "Cant be blank";
+                                        return false;
+                                    }
+
+                                }
+                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("EndDate")) == AISCompareStringResult.Equal)
+                                {
+                                    cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                    cells = cells.Replace("&nbsp;", "").Trim();
+                                    if (AISWebCommon.Common.MyLen(cells) > 0)
+                                    {
+
+                                    }
+                                    else
+                                    {
+                                        clsFAMenu.Error = " End  Date  At Row" + row + " And Column" + col + "" + "Cant be blank";
+                                        return false;
+                                    }
+
+                                }
+                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("VRefNo")) == AISCompareStringResult.Equal)
+                                {
+                                    cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                    cells = cells.Replace("&nbsp;", "").Trim();
+                                    if (AISWebCommon.Common.MyLen(cells) > 0)
+                                    {
+
+                                    }
+                                    else
+                                    {
+                                        clsFAMenu.Error = " Reffer No  At Row" + row + " And Column" + col + "" + "Cant be blank";
+                                        return false;
+                                    }
+
+                                }
+                            }
+                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("Name")) == AISCompareStringResult.Equal)
+                            {
+                                if (AISWebCommon.Common.MyLen(AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text)) > 0)
+                                {
+
+                                }
+                                else
+                                {
+                                    clsFAMenu.Error = "Item Name Can Not Be Blank At Row " + row + " And Column " + col;
+                                    return false;
+                                }
+                            }
+                        }
+
+
+
+                    }
+
+
+
+                }
+            }
+
+            return flag;
+        }
+
+        #region read
+        private object ReadToEnd(string filePath)
+        {
+            DataTable data = new DataTable();
+
+            var Lines = System.IO.File.ReadAllLines(filePath);
+            if (Lines.Count() > 0)
+            {
+                dttemp.Columns.Add("ColumnName");
+                string[] Columns = Lines[0].Split(new char[] { ',' });
+
+                for (int i = 0; i < Columns.Count(); i++)
+                {
+                    data.Columns.Add(Columns[i]);
+
+                    DataRow dr = dttemp.NewRow();
+                    dr["ColumnName"] = Columns[i];
+                    dttemp.Rows.Add(dr);
+
+                }
+
+                for (int i = 1; i < Lines.Count(); i++)
+                {
+                    string[] rows = Lines[i].Split(new char[] { ',' });
+                    data.Rows.Add(rows);
+
+                }
+            }
+
+            return data;
+        }
+        #endregion
+
+
+        public DataTable fillcombo()
+        {
+            DataTable dt = new DataTable();
+
+            dt.Columns.Add("Code");
+            dt.Columns.Add("Name");
+
+            int inc = 0;
+
+            DataRow drr = dt.NewRow();
+            drr["Code"] = "Select";
+            drr["Name"] = "--Select--";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "Code";
+            drr["Name"] = "Fixed Asset Code";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "ICODE";
+            drr["Name"] = "Item Code";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "Description";
+            drr["Name"] = "Description";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "ModelNo";
+            drr["Name"] = "Model No";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "SERIAL";
+            drr["Name"] = "SERIAL No";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "Make";
+            drr["Name"] = "Make";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "BatchNo";
+            drr["Name"] = "Batch No";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "OurSNO";
+            drr["Name"] = "Our SNO";
+            dt.Rows.InsertAt(drr, inc++);
+
+
+
+            drr = dt.NewRow();
+            drr["Code"] = "FACost";
+            drr["Name"] = "Cost";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "FALife";
+            drr["Name"] = "Life";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "AfterLifeCost";
+            drr["Name"] = "Cost After Life";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "Currloc";
+            drr["Name"] = "Current Location";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "vcode";
+            drr["Name"] = "vendor code";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "VRefNo";
+            drr["Name"] = "Refer No";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "Remarks";
+            drr["Name"] = "Remarks";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "SerContractTyp";
+            drr["Name"] = "Service Contract Type";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "StartDate";
+            drr["Name"] = "Start Date";
+            dt.Rows.InsertAt(drr, inc++);
+
+            drr = dt.NewRow();
+            drr["Code"] = "EndDate";
+            drr["Name"] = "End Date";
+            dt.Rows.InsertAt(drr, inc++);
+
+            return dt;
+        }
+
+        protected void btnupload_Click(object sender, EventArgs e)
+        {
+            string filePath = string.Empty;
+            if (fileupload.HasFile == true)
+            {
+                if (fileupload.PostedFile.ContentType.Equals("application/vnd.ms-excel"))
+                {
+                    filePath = System.IO.Path.GetTempFileName();
+                    fileupload.SaveAs(filePath);
+                    Session["Dataval"] = (DataTable)ReadToEnd(filePath);
+                    gv_GridView.DataSource = (DataTable)Session["Dataval"];
+
+                    gv_GridView.DataBind();
+
+                    System.IO.File.Delete(filePath);
+                    if (dttemp.Rows.Count > 0)
+                    {
+                        GridCol.DataSource = dttemp;
+                        GridCol.DataBind();
+                        DataTable dtcmb = fillcombo();
+                        if (dtcmb != null)
+                        {
+                            foreach (GridViewRow dr in GridCol.Rows)
+                            {
+                                AjaxControlToolkit.ComboBox cmb = ((AjaxControlToolkit.ComboBox)dr.FindControl("ddl"));
+                                cmb.DataSource = dtcmb;
+                                cmb.DataValueField = "Code";
+                                cmb.DataTextField = "Name";
+                                cmb.DataBind();
+
+                            }
+                        }
+                        btnvalidate.Enabled = true;
+                    }
+
+
+
+                }
+            }
+
+        }
+
+        #region Save
+        public bool saveassetimport(AISWebCommon.ColumnDataCollection coll, System.Data.Common.DbTransaction trans)
+        {
+            try
+            {
+                Common.UpdateTable("ERP_FA_FixedAssets", coll, AISWebCommon.AisUpdateTableType.Insert, "", conn, trans);
+
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Common.logquery(ex.Message);
+                Common.logException(ex);
+                return false;
+            }
+        }
+        public bool savescimport(AISWebCommon.ColumnDataCollection coll, System.Data.Common.DbTransaction trans)
+        {
+            try
+            {
+                string Code;
+
+                string sqlstr = "Select Max(Code) as NewCode from ERP_FA_AMCS where Code like 'AMC0%'";
+
+                DataTable dt = Common.GetTable(sqlstr, "ERP_FA_AMCS", conn, trans, 1);
+                Code = Common.MyCStr(dt.Rows[0]["NewCode"]);
+                if (Common.MyLen(Code) == 0) Code = "AMC000000";
+                Code = Common.incval(Code);
+                coll.Add("code", Code);
+                coll.Add("facode", facode);
+                coll.Add("idate", System.DateTime.Today.Date);
+                Common.UpdateTable("ERP_FA_AMCS", coll, AISWebCommon.AisUpdateTableType.Insert, "", conn, trans);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Common.logquery(ex.Message);
+                Common.logException(ex);
+                return false;
+            }
+        }
+
+        #endregion
+
+        protected void btnsvdb_Click(object sender, EventArgs e)
+        {
+            System.Data.Common.DbTransaction trans = conn.BeginTransaction();
+            try
+            {
+                isservicecontract = false;
+                ColumnDataCollection coll = null;
+                ColumnDataCollection colls = null;
+                string txt1 = null;
+                int colcount = gv_GridView.HeaderRow.Cells.Count;
+                for (int row = 0; row < gv_GridView.Rows.Count; row++)
+                {
+                    coll = new ColumnDataCollection();
+                    colls = new ColumnDataCollection();
+
+                    for (int col = 0; col < colcount; col++)
+                    {
+                        collitem collitem1 = new collitem();
+                        string colhv = AISWebCommon.Common.MyCStr(gv_GridView.HeaderRow.Cells[col].Text);
+
+                        foreach (coldata item in clsFAMenu.colldata)
+                        {
+                            if (AISWebCommon.Common.AISCompareString(colhv, AISWebCommon.Common.MyCStr(item.text)) == AISCompareStringResult.Equal && AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), "Select") != AISCompareStringResult.Equal)
+                            {
+
+                                txt1 = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                txt1 = txt1.Replace("&nbsp;", "");
+
+                                if (isservicecontract == true)
+                                {
+                                    if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("StartDate")) == AISCompareStringResult.Equal || AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("EndDate")) == AISCompareStringResult.Equal)
+                                    {
+                                        colls.Add(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.MyCDate(txt1));
+                                    }
+                                    else
+                                    {
+                                        colls.Add(AISWebCommon.Common.MyCStr(item.Code), txt1);
+                                    }
+                                }
+                                else
+                                {
+                                    if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("vcode")) != AISCompareStringResult.Equal)
+                                        coll.Add(AISWebCommon.Common.MyCStr(item.Code), txt1);
+
+                                }
+
+                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("vcode"))==AISCompareStringResult.Equal)
+                                {
+                                    colls.Add("vendor", txt1);
+                                    if (AISWebCommon.Common.MyLen(txt1) > 0)
+                                    {
+                                        vendorcode = true;
+                                    }
+                                    else
+                                    {
+                                        vendorcode = false;
+                                    }
+                                    isservicecontract = true;
+                                }
+                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("code")) == AISCompareStringResult.Equal && AISWebCommon.Common.MyLen(txt1) > 0)
+                                {
+                                    facode = txt1;
+                                }
+
+
+                            }
+                        }
+
+
+                    }
+                    if (saveassetimport(coll, trans))
+                    {
+                        if (isservicecontract == true)
+                        {
+                            if (vendorcode == true)
+                            {
+                                savescimport(colls, trans);
+                            }
+                            isservicecontract = false;
+                        }
+                    }
+                }
+                trans.Commit();
+            }
+            catch (Exception ex)
+            {
+                Common.logquery(ex.Message);
+                Common.logException(ex);
+                trans.Rollback();
+            }
+            if (clsFAMenu.Errormsg.Length > 0)
+            {
+
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "Alert", "javascript:alert('" + clsFAMenu.Errormsg + "');", true);
+            }
+            else
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "Alert", "javascript:alert('Data Saved Successfully');", true);
+            btnsvdb.Enabled = false;
+            clsFAMenu.Errormsg = "";
+        }
+
+        protected void gv_GridView_SelectedIndexChanged(object sender, EventArgs e)
+        {
+
+        }
+        protected void gv_GridView_PageIndexChanged(object sender, EventArgs e)
+        {
+
+        }
+
+        protected void gv_GridView_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            gv_GridView.PageIndex = e.NewPageIndex;
+            gv_GridView.DataSource = (DataTable)Session["Dataval"];
+            gv_GridView.DataBind();
+        }
+    }
+}
