@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using PRIDALINWebCommon; 
+using AISWebCommon; 
 using System.Data;
 using System.Data.Common;
 
@@ -93,17 +93,17 @@ namespace FixedAssetsManagement
         protected void ExportData_Click(string type)
         {
             System.Collections.ArrayList reportColumnDetails = new System.Collections.ArrayList();
-            clsPridalinReportSetting.AddRep(reportColumnDetails, "Description", "Description", 10, false);
-            clsPridalinReportSetting.AddRep(reportColumnDetails, "Model No", "ModelNo", 10, false);
+            clsAisReportSetting.AddRep(reportColumnDetails, "Description", "Description", 10, false);
+            clsAisReportSetting.AddRep(reportColumnDetails, "Model No", "ModelNo", 10, false);
 
-            clsPridalinReportSetting.AddRep(reportColumnDetails, "Make", "Make", 10, false);
+            clsAisReportSetting.AddRep(reportColumnDetails, "Make", "Make", 10, false);
 
-            clsPridalinReportSetting.AddRep(reportColumnDetails, "Location", "Location", 10, false);
+            clsAisReportSetting.AddRep(reportColumnDetails, "Location", "Location", 10, false);
             DataTable dtDataToDisplay = new DataTable();
             dtDataToDisplay = clsFixedAssets.GetAllAsset(conn, null);
             if (dtDataToDisplay.Rows.Count > 0)
             {
-                System.Text.StringBuilder sb = clsPridalinReportSetting.ShowReportOutput("Excel", "Fixed Assets Details", reportColumnDetails, dtDataToDisplay, "Fixed Assets Details", new System.Collections.ArrayList(), new System.Collections.ArrayList(), "", "", "", "", "", "", 0, dtDataToDisplay.Rows.Count, false, false);
+                System.Text.StringBuilder sb = clsAisReportSetting.ShowReportOutput("Excel", "Fixed Assets Details", reportColumnDetails, dtDataToDisplay, "Fixed Assets Details", new System.Collections.ArrayList(), new System.Collections.ArrayList(), "", "", "", "", "", "", 0, dtDataToDisplay.Rows.Count, false, false);
                 System.Text.UTF8Encoding u = new System.Text.UTF8Encoding();
                 byte[] buffer = u.GetBytes(sb.ToString());
                 Response.Clear();
@@ -120,7 +120,7 @@ namespace FixedAssetsManagement
                 }
                 else if (type == "pdf")
                 {
-                    clsPridalinReportSetting.ShowReportOutputPDF("Excel", "Fixed_Assets_Details", reportColumnDetails, dtDataToDisplay, "Fixed Assets Report", new System.Collections.ArrayList(), new System.Collections.ArrayList(), "", "", null, null, "", "", null, null, "", "", null, null, "", "", null, null, false, false);
+                    clsAisReportSetting.ShowReportOutputPDF("Excel", "Fixed_Assets_Details", reportColumnDetails, dtDataToDisplay, "Fixed Assets Report", new System.Collections.ArrayList(), new System.Collections.ArrayList(), "", "", null, null, "", "", null, null, "", "", null, null, "", "", null, null, false, false);
                     Response.ContentType = "application/pdf";
                     Response.AddHeader("content-disposition", "attachment;filename=PdfReport.pdf");
 

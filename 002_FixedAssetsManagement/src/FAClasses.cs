@@ -226,7 +226,7 @@ namespace FixedAssetsManagement
         /// query is appended verbatim after the join. It must be empty or a complete clause, such
         /// as WHERE or ORDER BY, and may refer to the asset table by the alias fa.
         /// </summary>
-        public static DataTable getQueryforAsset(string query, DbConnection conn, DbTransaction trans)
+        public static DataTable getQueryforAsset(string query, DbConnection conn, DbTransaction trans = null)
         {
             string qry;
             if (Common.DBType == AisDBType.dbttORACLE)
@@ -246,7 +246,7 @@ namespace FixedAssetsManagement
             return Common.GetTable(qry, "ERP_FA_FixedAssets", conn, trans, 1);
         }
 
-        public static DataTable GetDistinctAsset(DbConnection conn, DbTransaction trans)
+        public static DataTable GetDistinctAsset(DbConnection conn, DbTransaction trans = null)
         {
             String qry;
             // Distinct applies to the pair of trimmed icode and name, so an icode appears once for

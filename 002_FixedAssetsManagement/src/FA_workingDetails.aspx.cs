@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using PRIDALINWebCommon;
+using AISWebCommon;
 using System.Data;
 using System.Data.Common;
 

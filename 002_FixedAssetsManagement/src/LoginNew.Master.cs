@@ -7,7 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using System.Data.Common;
-using PRIDALINWebCommon;
+using AISWebCommon;
 
 namespace FixedAssetsManagement
 {

@@ -2,12 +2,11 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using PRIDALINWebCommon;
+using AISWebCommon;
 using System.Data.Common;
 using System.Data;
 using AjaxControlToolkit;
-using PRIDALINWebCommon.PridalinTaxFunctions;
-using VBFunctions;
+using SomeVBFunctions;
 using Microsoft.VisualBasic;  
 
 namespace FixedAssetsManagement

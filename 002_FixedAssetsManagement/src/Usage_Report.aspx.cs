@@ -3,7 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using PRIDALINWebCommon;
+using AISWebCommon;
 using System.Data.Common;
 using System.Data;
 using System.Text;
@@ -140,11 +140,11 @@ namespace FixedAssetsManagement
         {
 
             System.Collections.ArrayList reportColumnDetails = new System.Collections.ArrayList();           
-            clsPridalinReportSetting.AddRep(reportColumnDetails, "Item", "description", 10, false);            
-            clsPridalinReportSetting.AddRep(reportColumnDetails, "Location", "locname", 10, false);           
-            clsPridalinReportSetting.AddRep(reportColumnDetails, "Patient Name", "name", 10, false);           
-            clsPridalinReportSetting.AddRep(reportColumnDetails, "From Date", "fromdate", 10, false);            
-            clsPridalinReportSetting.AddRep(reportColumnDetails, "To Date", "todate", 10, false);
+            clsAisReportSetting.AddRep(reportColumnDetails, "Item", "description", 10, false);            
+            clsAisReportSetting.AddRep(reportColumnDetails, "Location", "locname", 10, false);           
+            clsAisReportSetting.AddRep(reportColumnDetails, "Patient Name", "name", 10, false);           
+            clsAisReportSetting.AddRep(reportColumnDetails, "From Date", "fromdate", 10, false);            
+            clsAisReportSetting.AddRep(reportColumnDetails, "To Date", "todate", 10, false);
             DataTable dtDataToDisplay = new DataTable();
             string query = GetQuery();
             fromDate = Common.MyCDate(txtFromDate.Text);
@@ -152,7 +152,7 @@ namespace FixedAssetsManagement
             dtDataToDisplay = clsUserTR.GetUsageReport(query, fromDate, toDate, conn, null);
             if (dtDataToDisplay.Rows.Count > 0)
             {
-                System.Text.StringBuilder sb = clsPridalinReportSetting.ShowReportOutput("Excel", "Usage Report", reportColumnDetails, dtDataToDisplay, "Usage Report", new System.Collections.ArrayList(), new System.Collections.ArrayList(), "", "", "", "", "", "", 0, dtDataToDisplay.Rows.Count, false, false);
+                System.Text.StringBuilder sb = clsAisReportSetting.ShowReportOutput("Excel", "Usage Report", reportColumnDetails, dtDataToDisplay, "Usage Report", new System.Collections.ArrayList(), new System.Collections.ArrayList(), "", "", "", "", "", "", 0, dtDataToDisplay.Rows.Count, false, false);
                 System.Text.UTF8Encoding u = new System.Text.UTF8Encoding();
                 byte[] buffer = u.GetBytes(sb.ToString());
                 Response.Clear();
