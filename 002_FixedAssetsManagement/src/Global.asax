@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="FixedAssetsManagement.Global" Language="C#" %>
