@@ -34,13 +34,6 @@ namespace FixedAssetsManagement
             conn = Common.GetConnection("conn");
             type = Common.MyCStr(Request.QueryString["Type"]).Trim();
 
-            // Export runs before the preset range is applied, so it reads whatever the date boxes
-            // hold at this point. When rows exist, Response.End inside it stops the request.
-            if (isExport == "Yes")
-            {
-                ExportData_Click(type);
-            }
-
             if (!IsPostBack)
             {
                 SetFocus(days);
@@ -72,6 +65,12 @@ namespace FixedAssetsManagement
             {
                 txtFromDate.Enabled = true;
                 txtToDate.Enabled = true;
+            }
+            // Export runs once the preset range fills the date boxes. When rows exist,
+            // Response.End inside it stops the request.
+            if (isExport == "Yes")
+            {
+                ExportData_Click(type);
             }
             loadData();
         }

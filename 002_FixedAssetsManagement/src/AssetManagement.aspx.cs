@@ -88,7 +88,7 @@ namespace FixedAssetsManagement
         protected void cmdOpen_Click(object sender, EventArgs e)
         {
             GridViewRow row = maingrida.SelectedRow;
-            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"" + Common.MyCStr(row.Cells[0]) + "\")", true);
+            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"" + Common.MyCStr(row.Cells[0].Text) + "\")", true);
         }
         protected void ExportData_Click(string type)
         {

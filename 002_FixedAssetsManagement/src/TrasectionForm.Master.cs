@@ -9,7 +9,7 @@ namespace FixedAssetsManagement
 {
     public partial class TrasectionForm : System.Web.UI.MasterPage
     {
-        protected void Page_Load(object sender, EventArgs e)
+        protected void Page_Init(object sender, EventArgs e)
         {
 
             // A missing or empty UserID sends every page on this master to the login page. Passing

@@ -23,11 +23,11 @@ namespace FixedAssetsManagement
         {
             conn = Common.GetConnection("conn");
 
-            if (rbAll.Checked == false)
+            if (rbAll.Checked == true)
                 ddlocation.Enabled = false;
             else
                 ddlocation.Enabled = true;
-            if (rbAllItem.Checked == false)
+            if (rbAllItem.Checked == true)
                 ddItems.Enabled = false;
             else
                 ddItems.Enabled = true;

@@ -24,11 +24,11 @@ namespace FixedAssetsManagement
         protected void Page_Load(object sender, EventArgs e)
         {
             conn = Common.GetConnection("conn");
-            if (rdbAllLocation.Checked == false)
+            if (rdbAllLocation.Checked == true)
                 ddLocation.Enabled = false;
             else
                 ddLocation.Enabled = true;
-            if (rdbAllItem.Checked == false)
+            if (rdbAllItem.Checked == true)
                 ddItems.Enabled = false;
             else
                 ddItems.Enabled = true;
@@ -113,7 +113,7 @@ namespace FixedAssetsManagement
             else if (ddItems.Enabled == true && ddLocation.Enabled == false && ddItems.SelectedIndex > 0)
                 lstrqry = " and icode = '" + ddItems.SelectedValue.ToString().Replace("'", "''") + "'";
             else if (ddItems.Enabled == true && ddItems.SelectedIndex > 0 && ddLocation.Enabled == true && ddLocation.SelectedIndex > 0)
-                lstrqry = " and locname = '" + ddLocation.Text.Replace("'", "''") + "' and icode = '" + ddItems.SelectedValue.ToString().Replace("'", "''") + "'";
+                lstrqry = " and locname = '" + ddLocation.SelectedItem.Text.Replace("'", "''") + "' and icode = '" + ddItems.SelectedValue.ToString().Replace("'", "''") + "'";
 
             return lstrqry;
 

@@ -129,7 +129,7 @@ namespace FixedAssetsManagement
                                 }
                             }
 
-                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("currloc")) == AISCompareStringResult.Equal)
+                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("CurrLocCode")) == AISCompareStringResult.Equal)
                             {
                                 cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
                                 cells = cells.Replace("&nbsp;", "").Trim();
@@ -362,7 +362,7 @@ namespace FixedAssetsManagement
             dt.Rows.InsertAt(drr, inc++);
 
             drr = dt.NewRow();
-            drr["Code"] = "Currloc";
+            drr["Code"] = "CurrLocCode";
             drr["Name"] = "Current Location";
             dt.Rows.InsertAt(drr, inc++);
 
