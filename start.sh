@@ -30,7 +30,7 @@ until su postgres -c "pg_isready -q"; do sleep 1; done
 psql_admin() { su postgres -c "psql -v ON_ERROR_STOP=1 -qtA $*"; }
 [ -n "$(psql_admin "-c \"select 1 from pg_roles where rolname='fixedassets'\"")" ] ||
     psql_admin "-c \"create role fixedassets login password 'fixedassets'\""
-[ "$FA_FRESH" = 1 ] && psql_admin "-c \"drop database if exists $DB\""
+[ "$FA_FRESH" = 1 ] && psql_admin "-c \"drop database if exists $DB with (force)\""
 if [ -z "$(psql_admin "-c \"select 1 from pg_database where datname='$DB'\"")" ]; then
     psql_admin "-c \"create database $DB owner fixedassets\""
     psql_admin "-c \"alter database $DB set datestyle = 'ISO, MDY'\""

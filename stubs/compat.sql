@@ -2,6 +2,7 @@
 -- site's SQL uses. Runs once on a new database, before the schema.
 create domain datetime as timestamp(3);
 create function isnull(anyelement, anyelement) returns anyelement language sql immutable as 'select coalesce($1, $2)';
+create function isnull(timestamp, timestamp) returns timestamp language sql immutable as 'select coalesce($1, $2)';
 create function getdate() returns timestamp language sql stable as 'select localtimestamp';
 create operator + (leftarg = text, rightarg = text, function = textcat);
 -- convert(varchar(n), value, style), which the provider rewrites to ms_convert(n, value, style):
