@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using AISWebCommon;
 
 namespace FixedAssetsManagement
 {
@@ -9,7 +10,13 @@ namespace FixedAssetsManagement
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-
+            System.Data.Common.DbConnection conn = Common.GetConnection("conn");
+            try
+            {
+                gvSummary.DataSource = clsFixedAssets.GetAssetSummary(conn, null);
+                gvSummary.DataBind();
+            }
+            finally { conn.Close(); }
         }
     }
 }
