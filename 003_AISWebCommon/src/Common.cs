@@ -59,7 +59,7 @@ namespace AISWebCommon
         #region Data access
         /// <summary>
         /// An open connection for the connection string of that name (any case) in the config file,
-        /// made by the factory its providerName names.
+        /// made by the factory its providerName names. Within a page it is closed when the page unloads.
         /// </summary>
         public static DbConnection GetConnection(string name)
         {
@@ -70,6 +70,11 @@ namespace AISWebCommon
                     DbConnection conn = DbProviderFactories.GetFactory(setting.ProviderName).CreateConnection();
                     conn.ConnectionString = setting.ConnectionString;
                     conn.Open();
+                    System.Web.UI.Page page = HttpContext.Current == null ? null : HttpContext.Current.Handler as System.Web.UI.Page;
+                    if (page != null)
+                    {
+                        page.Unload += delegate { conn.Close(); };
+                    }
                     return conn;
                 }
             }
