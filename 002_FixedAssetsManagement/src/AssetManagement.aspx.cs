@@ -38,7 +38,7 @@ namespace FixedAssetsManagement
 
         protected void cmdNew_Click(object sender, EventArgs e)
         {
-            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"" + "" + "\")", true);
+            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"" + "" + "\");", true);
 
         }
         protected void cmdRefresh_Click(object sender, EventArgs e)
@@ -88,7 +88,7 @@ namespace FixedAssetsManagement
         protected void cmdOpen_Click(object sender, EventArgs e)
         {
             GridViewRow row = maingrida.SelectedRow;
-            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"" + Common.MyCStr(row.Cells[0].Text) + "\")", true);
+            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"" + Common.MyCStr(row.Cells[0].Text) + "\");", true);
         }
         protected void ExportData_Click(string type)
         {

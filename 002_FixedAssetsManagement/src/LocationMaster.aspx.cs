@@ -24,7 +24,7 @@ namespace FixedAssetsManagement
 
         protected void cmdNew_Click(object sender, EventArgs e)
         {
-            ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "", "JavaScript:LocationTrans(\"\")", true);
+            ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "", "JavaScript:LocationTrans(\"\");", true);
         }
 
         protected void cmdRefresh_Click(object sender, EventArgs e)
