@@ -6,4 +6,4 @@ cd "$(dirname "$0")"
 export FA_DB=fixedassets_test FA_PORT=8090
 FA_FRESH=1 ./start.sh
 trap './start.sh stop' EXIT
-FA_URL=http://localhost:8090/ dotnet test tests/FixedAssets.Tests 2>&1 | tee .run/test.log
+FA_URL=http://localhost:8090/ FA_SITE=$PWD/.run/fixedassets_test/site dotnet test tests/FixedAssets.Tests 2>&1 | tee .run/test.log

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Data.Common;
 using AISWebCommon;
 using Xunit;
@@ -76,6 +78,29 @@ namespace FixedAssets.Tests
                 Assert.Equal(System.Net.HttpStatusCode.Found, site.Response.StatusCode);
                 Assert.EndsWith("/Login.aspx", site.Response.Headers.Location.ToString());
                 Assert.DoesNotContain("FA000001", site.Html);
+            }
+        }
+
+        [Fact]
+        public void DebugFilesInTheSiteFolderSwitchTheLogForNewSessions()
+        {
+            string folder = Environment.GetEnvironmentVariable("FA_SITE"), log = Path.Combine(folder, "Debug.log");
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "EndDebug.txt"), "");
+                new SiteClient().Get("UsageSummaryReport.aspx");
+                long before = File.Exists(log) ? new FileInfo(log).Length : 0;
+                new SiteClient().Get("UsageSummaryReport.aspx");
+                Assert.Equal(before, File.Exists(log) ? new FileInfo(log).Length : 0);
+                File.Delete(Path.Combine(folder, "EndDebug.txt"));
+                File.WriteAllText(Path.Combine(folder, "StartDebug.txt"), "");
+                new SiteClient().Get("UsageSummaryReport.aspx");
+                Assert.Contains("count(icode) as Quantity", File.ReadAllText(log).Substring((int)before));
+            }
+            finally
+            {
+                File.Delete(Path.Combine(folder, "EndDebug.txt"));
+                File.Delete(Path.Combine(folder, "StartDebug.txt"));
             }
         }
     }

@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Common;
+using AISWebCommon;
+using Xunit;
+
+namespace FixedAssets.Tests
+{
+    public class ReportTests
+    {
+        private static Dictionary<string, string> Export(SiteClient site, string button, Dictionary<string, string> changes)
+        {
+            changes[site.Name(button) + ".x"] = "1";
+            changes[site.Name(button) + ".y"] = "1";
+            return changes;
+        }
+
+        [Fact]
+        public void FixedAssetReportFiltersByItemAddressAndLocationAndExportsTheFilter()
+        {
+            SiteClient site = SiteClient.LoggedIn();
+            site.Get("FixedAssetReport.aspx?code=IT001");
+            Assert.Contains("Infusion Pump 1", site.Html);
+            Assert.DoesNotContain("Wheel Chair 1", site.Html);
+            site.Get("FixedAssetReport.aspx");
+            site.Post("FixedAssetReport.aspx", new Dictionary<string, string> { { "Name:loc", "rbSelect" } });
+            site.Post("FixedAssetReport.aspx", new Dictionary<string, string> { { "Name:ddlocation", "LC0002" }, { "Name:cmdShow", "Show" } });
+            Assert.Contains("Wheel Chair 1", site.Html);
+            Assert.DoesNotContain("Infusion Pump 1", site.Html);
+            site.Post("FixedAssetReport.aspx?Export=Yes&Type=Excel", Export(site, "ImageButton3", new Dictionary<string, string> { { "Name:ddlocation", "LC0002" } }));
+            Assert.Equal("application/vnd.ms-excel", site.Response.Content.Headers.ContentType.MediaType);
+            Assert.Contains("<th>Vendor</th>", site.Html);
+            Assert.Contains("<td>Wheel Chair 1</td><td>Movo</td><td>S3001</td>", site.Html);
+            Assert.DoesNotContain("Infusion Pump 1", site.Html);
+            site.Get("FixedAssetReport.aspx?Export=Yes&Type=pdf");
+            Assert.StartsWith("%PDF", site.Html);
+        }
+
+        [Fact]
+        public void AmcDueReportShowsAndExportsContractsEndingInThePresetRange()
+        {
+            using (DbConnection conn = new SqlServerStandIn.StandInConnection("Host=localhost;Database=fixedassets_test;Username=fixedassets;Password=fixedassets"))
+            {
+                conn.Open();
+                ColumnDataCollection cols = new ColumnDataCollection();
+                cols.Add("code", "AMCR01");
+                cols.Add("facode", "FA000003");
+                cols.Add("vendor", "V001");
+                cols.Add("enddate", DateTime.Today.AddHours(9));
+                Common.UpdateTable("ERP_FA_AMCS", cols, AisUpdateTableType.Insert, "", conn, null);
+            }
+            SiteClient site = SiteClient.LoggedIn();
+            site.Get("AMC_Due_Report1.aspx");
+            Assert.Contains("Wheel Chair 1", site.Html);
+            site.Post("AMC_Due_Report1.aspx", new Dictionary<string, string> { { "Name:days", "Custom" } });
+            site.Post("AMC_Due_Report1.aspx", new Dictionary<string, string> { { "Name:txtFromDate", "1/1/2020" }, { "Name:txtToDate", DateTime.Today.AddDays(-1).ToString("M/d/yyyy") }, { "Name:btnShow", "Show" } });
+            Assert.DoesNotContain("Wheel Chair 1", site.Html);
+            site.Get("AMC_Due_Report1.aspx?Export=Yes&Type=pdf");
+            Assert.Equal("application/pdf", site.Response.Content.Headers.ContentType.MediaType);
+            Assert.Contains("(Wheel Chair 1) Tj", site.Html);
+            site.Get("AMC_Due_Report1.aspx");
+            site.Post("AMC_Due_Report1.aspx?Export=Yes&Type=Excel", Export(site, "ImageButton1", new Dictionary<string, string>()));
+            Assert.Contains("<th>AMC Expiry Date</th></tr><tr><td>Wheel Chair 1</td><td>Ward A</td><td>WC-1</td><td>MediServ Ltd</td>", site.Html);
+        }
+
+        [Fact]
+        public void ComplaintRegisterFiltersByRangeStatusAndItem()
+        {
+            SiteClient site = SiteClient.LoggedIn();
+            site.Get("Complain_Register.aspx");
+            Assert.Contains("Wheel jammed", site.Html);
+            Assert.DoesNotContain("Pump alarm not working", site.Html);
+            site.Post("Complain_Register.aspx", new Dictionary<string, string> { { "Name:days", "Last Month" } });
+            Assert.Contains("Pump alarm not working", site.Html);
+            Assert.Contains("Display flickers", site.Html);
+            site.Post("Complain_Register.aspx", new Dictionary<string, string> { { "Name:status", "rdbcompleted" }, { "Name:btnShow", "Show" } });
+            Assert.Contains("Display flickers", site.Html);
+            Assert.DoesNotContain("Wheel jammed", site.Html);
+            site.Post("Complain_Register.aspx", new Dictionary<string, string> { { "Name:status", "rdbpending" }, { "Name:item", "rdbSelectedItem" } });
+            site.Post("Complain_Register.aspx?Export=Yes&Type=Word", Export(site, "ImageButton2", new Dictionary<string, string> { { "Name:ddItems", "IT003" } }));
+            Assert.Equal("application/vnd.ms-word", site.Response.Content.Headers.ContentType.MediaType);
+            Assert.Contains("<td>Wheel Chair</td><td>Ward A</td><td>MediServ Ltd</td><td>Wheel jammed</td>", site.Html);
+            Assert.DoesNotContain("Pump alarm not working", site.Html);
+        }
+
+        [Fact]
+        public void UsageSummaryCountsAssetsPerItemAndLinksToTheReport()
+        {
+            long pumps = (long)SiteClient.Query("select count(*) from ERP_FA_FixedAssets where icode = 'IT001'").Rows[0][0];
+            SiteClient site = SiteClient.LoggedIn();
+            site.Get("UsageSummaryReport.aspx");
+            Assert.Matches("<td>IT001</td><td><a href=\"FixedAssetReport.aspx\\?code=IT001\">Infusion Pump</a></td><td>" + pumps + "</td>", site.Html);
+        }
+    }
+}
