@@ -1,20 +1,4 @@
 <%@ Page Title="AMC Due Report" Language="C#" MasterPageFile="~/TrasectionForm.Master" AutoEventWireup="true" CodeBehind="AMC_Due_Report1.aspx.cs" Inherits="FixedAssetsManagement.AMC_Due_Report1" %>
-<script runat="server">
-    // The master holds the content in an UpdatePanel: the export buttons post the whole page, so the file downloads.
-    protected void Page_Init(object sender, EventArgs e)
-    {
-        ScriptManager.GetCurrent(Page).RegisterPostBackControl(ImageButton1);
-        ScriptManager.GetCurrent(Page).RegisterPostBackControl(ImageButton2);
-    }
-</script>
-<asp:Content ID="Content1" ContentPlaceHolderID="head" runat="server">
-<script type="text/javascript">
-    function KeepAction() {
-        var f = document.forms[0], a = f.action;
-        setTimeout(function () { f.action = a; }, 500);
-    }
-</script>
-</asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 <h3>AMC Due Report</h3>
 <asp:Label ID="lblexport" runat="server" Text="Export:" />

@@ -4,11 +4,6 @@
         function ShowForm(code) {
             window.open('AssetForm.aspx?Code=' + encodeURIComponent(code), 'AssetForm', 'width=800,height=600,resizable=yes,scrollbars=yes');
         }
-        // The export buttons change the form's action; put it back once the download has been asked for.
-        function ResetAction() {
-            var f = document.forms[0], a = f.action;
-            setTimeout(function () { f.action = a; }, 0);
-        }
     </script>
     <h3>Fixed Assets</h3>
     <asp:LinkButton ID="cmdNew" runat="server" Text="New" OnClick="cmdNew_Click" /> |
@@ -17,9 +12,9 @@
     <asp:LinkButton ID="cmdimport" runat="server" Text="Import" OnClick="cmdimport_Click" />
     &nbsp;&nbsp;<asp:Label ID="lblexport" runat="server" Text="Export:" />
     <asp:ImageButton ID="ImageButton1" runat="server" ImageUrl="~/images/excel.png" AlternateText="Excel" ToolTip="Export to Excel"
-        OnClientClick="ResetAction();" PostBackUrl="~/AssetManagement.aspx?Export=Yes&Type=Excel" />
+        OnClientClick="KeepAction();" PostBackUrl="~/AssetManagement.aspx?Export=Yes&Type=Excel" />
     <asp:ImageButton ID="ImageButton2" runat="server" ImageUrl="~/images/word.png" AlternateText="Word" ToolTip="Export to Word"
-        OnClientClick="ResetAction();" PostBackUrl="~/AssetManagement.aspx?Export=Yes&Type=Word" />
+        OnClientClick="KeepAction();" PostBackUrl="~/AssetManagement.aspx?Export=Yes&Type=Word" />
     <asp:GridView ID="maingrida" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10"
         OnPageIndexChanging="maingrida_PageIndexChanging" OnDataBound="mainGrid_DataBound"
         OnSelectedIndexChanged="maingrida_SelectedIndexChanged" SelectedRowStyle-BackColor="#FFEE99">

@@ -8,10 +8,6 @@
     function GetItemSelection(id) { Enable('<%= rdbAllItem.ClientID %>', '<%= ddItems.ClientID %>'); }
     function GetStatusSelection(id) { }
     function pageLoad() { GetLocationSelection(); GetItemSelection(); }
-    function KeepAction() {
-        var f = document.forms[0], a = f.action;
-        setTimeout(function () { f.action = a; }, 500);
-    }
 </script>
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
@@ -64,9 +60,5 @@ To <asp:TextBox ID="txtToDate" runat="server" Enabled="false" Width="90" />
 <EmptyDataTemplate>No records.</EmptyDataTemplate>
 </asp:GridView>
 </ContentTemplate>
-<Triggers>
-<asp:PostBackTrigger ControlID="ImageButton1" />
-<asp:PostBackTrigger ControlID="ImageButton2" />
-</Triggers>
 </asp:UpdatePanel>
 </asp:Content>

@@ -8,10 +8,6 @@
     function GetItemSelection(id) { Enable('<%= rbAllItem.ClientID %>', '<%= ddItems.ClientID %>'); }
     function GetLocation() { }
     function pageLoad() { GetSelection(); GetItemSelection(); }
-    function KeepAction() {
-        var f = document.forms[0], a = f.action;
-        setTimeout(function () { f.action = a; }, 500);
-    }
 </script>
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
@@ -51,9 +47,5 @@
 <EmptyDataTemplate>No records.</EmptyDataTemplate>
 </asp:GridView>
 </ContentTemplate>
-<Triggers>
-<asp:PostBackTrigger ControlID="ImageButton3" />
-<asp:PostBackTrigger ControlID="ImageButton4" />
-</Triggers>
 </asp:UpdatePanel>
 </asp:Content>

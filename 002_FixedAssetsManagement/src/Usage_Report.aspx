@@ -7,10 +7,6 @@
     function GetLocationSelection(id) { Enable('<%= rdbAllLocation.ClientID %>', '<%= ddLocation.ClientID %>'); }
     function GetItemSelection(id) { Enable('<%= rdbAllItem.ClientID %>', '<%= ddItems.ClientID %>'); }
     function pageLoad() { GetLocationSelection(); GetItemSelection(); }
-    function KeepAction() {
-        var f = document.forms[0], a = f.action;
-        setTimeout(function () { f.action = a; }, 500);
-    }
 </script>
 </asp:Content>
 <asp:Content ID="Content2" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
@@ -52,9 +48,5 @@ To <asp:TextBox ID="txtToDate" runat="server" Enabled="false" Width="90" />
 <EmptyDataTemplate>No records.</EmptyDataTemplate>
 </asp:GridView>
 </ContentTemplate>
-<Triggers>
-<asp:PostBackTrigger ControlID="ImageButton1" />
-<asp:PostBackTrigger ControlID="ImageButton2" />
-</Triggers>
 </asp:UpdatePanel>
 </asp:Content>

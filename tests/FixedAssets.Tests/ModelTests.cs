@@ -72,7 +72,8 @@ namespace FixedAssets.Tests
         {
             AddContract("AMCT01", "FA000002", "V002", new DateTime(2025, 1, 1), new DateTime(2026, 1, 1));
             AddContract("AMCT02", "FA000002", "V001", new DateTime(2024, 1, 1), new DateTime(2027, 1, 1));
-            DataTable dt = clsFixedAssets.getQueryforAsset(" where fa.code in ('FA000002', 'FA000003') order by fa.code", conn, trans);
+            new clsFixedAssets { CODE = "FAT002", Description = "No contract" }.SaveData(true, conn, trans);
+            DataTable dt = clsFixedAssets.getQueryforAsset(" where fa.code in ('FA000002', 'FAT002') order by fa.code", conn, trans);
             Assert.Equal("CarePlus Services", dt.Rows[0]["lastvendor"]);
             Assert.Equal("", dt.Rows[1]["lastvendor"]);
             Assert.Equal("Ward A", dt.Rows[0]["Location"]);

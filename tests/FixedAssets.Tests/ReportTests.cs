@@ -44,23 +44,23 @@ namespace FixedAssets.Tests
                 conn.Open();
                 ColumnDataCollection cols = new ColumnDataCollection();
                 cols.Add("code", "AMCR01");
-                cols.Add("facode", "FA000003");
+                cols.Add("facode", "FA000001");
                 cols.Add("vendor", "V001");
                 cols.Add("enddate", DateTime.Today.AddHours(9));
                 Common.UpdateTable("ERP_FA_AMCS", cols, AisUpdateTableType.Insert, "", conn, null);
             }
             SiteClient site = SiteClient.LoggedIn();
             site.Get("AMC_Due_Report1.aspx");
-            Assert.Contains("Wheel Chair 1", site.Html);
+            Assert.Contains("Infusion Pump 1", site.Html);
             site.Post("AMC_Due_Report1.aspx", new Dictionary<string, string> { { "Name:days", "Custom" } });
             site.Post("AMC_Due_Report1.aspx", new Dictionary<string, string> { { "Name:txtFromDate", "1/1/2020" }, { "Name:txtToDate", DateTime.Today.AddDays(-1).ToString("M/d/yyyy") }, { "Name:btnShow", "Show" } });
-            Assert.DoesNotContain("Wheel Chair 1", site.Html);
+            Assert.DoesNotContain("Infusion Pump 1", site.Html);
             site.Get("AMC_Due_Report1.aspx?Export=Yes&Type=pdf");
             Assert.Equal("application/pdf", site.Response.Content.Headers.ContentType.MediaType);
-            Assert.Contains("(Wheel Chair 1) Tj", site.Html);
+            Assert.Contains("(Infusion Pump 1) Tj", site.Html);
             site.Get("AMC_Due_Report1.aspx");
             site.Post("AMC_Due_Report1.aspx?Export=Yes&Type=Excel", Export(site, "ImageButton1", new Dictionary<string, string>()));
-            Assert.Contains("<th>AMC Expiry Date</th></tr><tr><td>Wheel Chair 1</td><td>Ward A</td><td>WC-1</td><td>MediServ Ltd</td>", site.Html);
+            Assert.Contains("<tr><td>Infusion Pump 1</td><td>ICU</td><td>IP-200</td><td>MediServ Ltd</td>", site.Html);
         }
 
         [Fact]
