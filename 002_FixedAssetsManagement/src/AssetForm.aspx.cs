@@ -35,14 +35,6 @@ namespace FixedAssetsManagement
             }
         }
 
-        protected void Page_Unload(object sender, EventArgs e)
-        {
-            if (conn != null)
-            {
-                conn.Close();
-            }
-        }
-
         private void ShowAsset()
         {
             clsFixedAssets obj = new clsFixedAssets();

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using AISWebCommon;
-using System.Data.Common;
 
 namespace FixedAssetsManagement
 {
@@ -22,12 +21,7 @@ namespace FixedAssetsManagement
 
         protected void btnSave_Click(object sender, EventArgs e)
         {
-            DbConnection conn = Common.GetConnection("conn");
-            try
-            {
-                clsLocationMasterNew.SaveLocation(txtName.Text.Trim(), conn, null);
-            }
-            finally { conn.Close(); }
+            clsLocationMasterNew.SaveLocation(txtName.Text.Trim(), Common.GetConnection("conn"), null);
             ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:alert(\"Data Saved Successfully.\");if(window.opener){window.opener.location.href=window.opener.location.href;}close();", true);
         }
 

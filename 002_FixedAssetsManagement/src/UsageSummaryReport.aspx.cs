@@ -10,13 +10,8 @@ namespace FixedAssetsManagement
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            System.Data.Common.DbConnection conn = Common.GetConnection("conn");
-            try
-            {
-                gvSummary.DataSource = clsFixedAssets.GetAssetSummary(conn, null);
-                gvSummary.DataBind();
-            }
-            finally { conn.Close(); }
+            gvSummary.DataSource = clsFixedAssets.GetAssetSummary(Common.GetConnection("conn"), null);
+            gvSummary.DataBind();
         }
     }
 }

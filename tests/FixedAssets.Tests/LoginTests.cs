@@ -48,9 +48,8 @@ namespace FixedAssets.Tests
         public void AnotherModuleLogsInWithARecordedSession()
         {
             string session;
-            using (DbConnection conn = new SqlServerStandIn.StandInConnection("Host=localhost;Database=fixedassets_test;Username=fixedassets;Password=fixedassets"))
+            using (DbConnection conn = SiteClient.OpenDatabase())
             {
-                conn.Open();
                 session = clsCommon.SaveLoginState("admin", "other", "127.0.0.1", conn);
             }
             SiteClient site = new SiteClient();

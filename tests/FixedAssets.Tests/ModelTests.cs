@@ -20,8 +20,7 @@ namespace FixedAssets.Tests
 
         public ModelTests()
         {
-            conn = new SqlServerStandIn.StandInConnection(Environment.GetEnvironmentVariable("FA_TEST_CONN") ?? "Host=localhost;Database=fixedassets_test;Username=fixedassets;Password=fixedassets");
-            conn.Open();
+            conn = SiteClient.OpenDatabase();
             trans = conn.BeginTransaction();
         }
 

@@ -39,9 +39,8 @@ namespace FixedAssets.Tests
         [Fact]
         public void AmcDueReportShowsAndExportsContractsEndingInThePresetRange()
         {
-            using (DbConnection conn = new SqlServerStandIn.StandInConnection("Host=localhost;Database=fixedassets_test;Username=fixedassets;Password=fixedassets"))
+            using (DbConnection conn = SiteClient.OpenDatabase())
             {
-                conn.Open();
                 ColumnDataCollection cols = new ColumnDataCollection();
                 cols.Add("code", "AMCR01");
                 cols.Add("facode", "FA000001");

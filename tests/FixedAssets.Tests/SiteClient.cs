@@ -85,11 +85,21 @@ namespace FixedAssets.Tests
         }
 
         /// <summary>
+        /// An open connection to the site's database (FA_TEST_CONN) through the SQL Server stand-in.
+        /// </summary>
+        public static System.Data.Common.DbConnection OpenDatabase()
+        {
+            System.Data.Common.DbConnection conn = new SqlServerStandIn.StandInConnection(Environment.GetEnvironmentVariable("FA_TEST_CONN") ?? "Host=localhost;Database=fixedassets_test;Username=fixedassets;Password=fixedassets");
+            conn.Open();
+            return conn;
+        }
+
+        /// <summary>
         /// A table of the query's rows on the site's database.
         /// </summary>
         public static System.Data.DataTable Query(string sql, params object[] values)
         {
-            using (System.Data.Common.DbConnection conn = new SqlServerStandIn.StandInConnection(Environment.GetEnvironmentVariable("FA_TEST_CONN") ?? "Host=localhost;Database=fixedassets_test;Username=fixedassets;Password=fixedassets"))
+            using (System.Data.Common.DbConnection conn = OpenDatabase())
             {
                 return AISWebCommon.Common.GetTable(sql, "t", conn, null, 1, values);
             }
