@@ -11,7 +11,7 @@ namespace FixedAssets.Tests
         {
             SiteClient site = SiteClient.LoggedIn();
             Assert.Contains("Infusion Pump 1", site.Html);
-            site.Post("AssetManagement.aspx?Export=Yes&Type=Excel", new Dictionary<string, string> { { site.Name("ImageButton1") + ".x", "1" }, { site.Name("ImageButton1") + ".y", "1" } });
+            site.Post("AssetManagement.aspx?Export=Yes&Type=Excel", site.ImageClick("ImageButton1"));
             Assert.Equal("application/vnd.ms-excel", site.Response.Content.Headers.ContentType.MediaType);
             Assert.Contains("<tr><th>Description</th><th>Model No</th><th>Make</th><th>Location</th></tr>", site.Html);
             Assert.Contains("<tr><td>Infusion Pump 1</td><td>IP-200</td><td>Medex</td><td>ICU</td></tr>", site.Html);

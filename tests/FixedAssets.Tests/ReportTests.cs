@@ -8,13 +8,6 @@ namespace FixedAssets.Tests
 {
     public class ReportTests
     {
-        private static Dictionary<string, string> Export(SiteClient site, string button, Dictionary<string, string> changes)
-        {
-            changes[site.Name(button) + ".x"] = "1";
-            changes[site.Name(button) + ".y"] = "1";
-            return changes;
-        }
-
         [Fact]
         public void FixedAssetReportFiltersByItemAddressAndLocationAndExportsTheFilter()
         {
@@ -27,7 +20,7 @@ namespace FixedAssets.Tests
             site.Post("FixedAssetReport.aspx", new Dictionary<string, string> { { "Name:ddlocation", "LC0002" }, { "Name:cmdShow", "Show" } });
             Assert.Contains("Wheel Chair 1", site.Html);
             Assert.DoesNotContain("Infusion Pump 1", site.Html);
-            site.Post("FixedAssetReport.aspx?Export=Yes&Type=Excel", Export(site, "ImageButton3", new Dictionary<string, string> { { "Name:ddlocation", "LC0002" } }));
+            site.Post("FixedAssetReport.aspx?Export=Yes&Type=Excel", site.ImageClick("ImageButton3", new Dictionary<string, string> { { "Name:ddlocation", "LC0002" } }));
             Assert.Equal("application/vnd.ms-excel", site.Response.Content.Headers.ContentType.MediaType);
             Assert.Contains("<th>Vendor</th>", site.Html);
             Assert.Contains("<td>Wheel Chair 1</td><td>Movo</td><td>S3001</td>", site.Html);
@@ -58,7 +51,7 @@ namespace FixedAssets.Tests
             Assert.Equal("application/pdf", site.Response.Content.Headers.ContentType.MediaType);
             Assert.Contains("(Infusion Pump 1) Tj", site.Html);
             site.Get("AMC_Due_Report1.aspx");
-            site.Post("AMC_Due_Report1.aspx?Export=Yes&Type=Excel", Export(site, "ImageButton1", new Dictionary<string, string>()));
+            site.Post("AMC_Due_Report1.aspx?Export=Yes&Type=Excel", site.ImageClick("ImageButton1"));
             Assert.Contains("<tr><td>Infusion Pump 1</td><td>ICU</td><td>IP-200</td><td>MediServ Ltd</td>", site.Html);
         }
 
@@ -76,7 +69,7 @@ namespace FixedAssets.Tests
             Assert.Contains("Display flickers", site.Html);
             Assert.DoesNotContain("Wheel jammed", site.Html);
             site.Post("Complain_Register.aspx", new Dictionary<string, string> { { "Name:status", "rdbpending" }, { "Name:item", "rdbSelectedItem" } });
-            site.Post("Complain_Register.aspx?Export=Yes&Type=Word", Export(site, "ImageButton2", new Dictionary<string, string> { { "Name:ddItems", "IT003" } }));
+            site.Post("Complain_Register.aspx?Export=Yes&Type=Word", site.ImageClick("ImageButton2", new Dictionary<string, string> { { "Name:ddItems", "IT003" } }));
             Assert.Equal("application/vnd.ms-word", site.Response.Content.Headers.ContentType.MediaType);
             Assert.Contains("<td>Wheel Chair</td><td>Ward A</td><td>MediServ Ltd</td><td>Wheel jammed</td>", site.Html);
             Assert.DoesNotContain("Pump alarm not working", site.Html);

@@ -73,6 +73,17 @@ namespace FixedAssets.Tests
         }
 
         /// <summary>
+        /// The changes plus a click on the image button whose id ends with imageButton.
+        /// </summary>
+        public Dictionary<string, string> ImageClick(string imageButton, Dictionary<string, string> changes = null)
+        {
+            changes = changes ?? new Dictionary<string, string>();
+            changes[Name(imageButton) + ".x"] = "1";
+            changes[Name(imageButton) + ".y"] = "1";
+            return changes;
+        }
+
+        /// <summary>
         /// Posts back as a link of the control whose id ends with controlId does, with that argument.
         /// </summary>
         public string PostBack(string path, string controlId, string argument, Dictionary<string, string> changes = null)

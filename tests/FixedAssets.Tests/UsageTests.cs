@@ -26,7 +26,7 @@ namespace FixedAssets.Tests
             site.Get("FA_workingDetails.aspx?Code=FA000001");
             Assert.Contains("value=\"Infusion Pump 1\"", site.Html);
             Assert.Contains("value=\"ICU\"", site.Html);
-            site.Post("FA_workingDetails.aspx?Code=FA000001", new Dictionary<string, string> { { "Name:txtregno", "P0002" }, { "Name:HiddenField1", "P0002" }, { site.Name("btnshow") + ".x", "1" }, { site.Name("btnshow") + ".y", "1" } });
+            site.Post("FA_workingDetails.aspx?Code=FA000001", site.ImageClick("btnshow", new Dictionary<string, string> { { "Name:txtregno", "P0002" }, { "Name:HiddenField1", "P0002" } }));
             Assert.Contains("value=\"Anita Das\"", site.Html);
             Assert.Contains("value=\"R205\"", site.Html);
             site.Post("FA_workingDetails.aspx?Code=FA000001", new Dictionary<string, string> { { "Name:txtuser", "Nurse Mary" }, { "Name:txtFromHH", "0" }, { "Name:txtFromMM", "5" }, { "Name:btnSave", "Save" } });
@@ -38,9 +38,9 @@ namespace FixedAssets.Tests
             site.Post("Usage_Report.aspx", new Dictionary<string, string> { { "Name:loc", "rdbSelectedLocation" }, { "Name:item", "rdbSelectedItem" } });
             site.Post("Usage_Report.aspx", new Dictionary<string, string> { { "Name:ddLocation", "LC0001" }, { "Name:ddItems", "IT001" }, { "Name:btnShow", "Show" } });
             Assert.Contains("Anita Das", site.Html);
-            site.Post("Usage_Report.aspx?Export=Yes&Type=Excel", new Dictionary<string, string> { { "Name:ddLocation", "LC0002" }, { "Name:ddItems", "IT001" }, { site.Name("ImageButton1") + ".x", "1" }, { site.Name("ImageButton1") + ".y", "1" } });
+            site.Post("Usage_Report.aspx?Export=Yes&Type=Excel", site.ImageClick("ImageButton1", new Dictionary<string, string> { { "Name:ddLocation", "LC0002" }, { "Name:ddItems", "IT001" } }));
             Assert.Equal("text/html", site.Response.Content.Headers.ContentType.MediaType);
-            site.Post("Usage_Report.aspx?Export=Yes&Type=Word", new Dictionary<string, string> { { "Name:ddLocation", "LC0001" }, { site.Name("ImageButton2") + ".x", "1" }, { site.Name("ImageButton2") + ".y", "1" } });
+            site.Post("Usage_Report.aspx?Export=Yes&Type=Word", site.ImageClick("ImageButton2", new Dictionary<string, string> { { "Name:ddLocation", "LC0001" } }));
             Assert.Equal("application/vnd.ms-word", site.Response.Content.Headers.ContentType.MediaType);
             Assert.Contains("<th>Item</th><th>Location</th><th>Patient Name</th><th>From Date</th><th>To Date</th></tr><tr><td>Infusion Pump 1</td><td>ICU</td><td>Anita Das</td>", site.Html);
         }
