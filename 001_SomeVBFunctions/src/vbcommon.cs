@@ -16,14 +16,14 @@ namespace SomeVBFunctions
         public static string GetEncryptedPassword(string user, string pwd)
         {
             byte[] encpwd = new byte[pwd.Length-1 + 1];
-            byte last = checked((byte)(pwd.Length - 1));
-            byte i;
-            for (i = (byte)0; i <= last; i = checked((byte)(i + 1)))
-                encpwd[i] = checked((byte)Strings.Asc(pwd.Substring((int)i, 1)));
+            int last = pwd.Length - 1;
+            int i;
+            for (i = 0; i <= last; i++)
+                encpwd[i] = checked((byte)Strings.Asc(pwd.Substring(i, 1)));
             System.Security.Cryptography.SHA1CryptoServiceProvider s = new SHA1CryptoServiceProvider();
             byte[] sha1 = s.ComputeHash(encpwd);
             string sha2 = "";
-            for (i = (byte)0; i <= (byte)sha1.Length - 1; i++)
+            for (i = 0; i <= sha1.Length - 1; i++)
                 sha2 = sha2 + Conversions.ToString(Strings.Chr(sha1[i]));
             return sha2;
         }
@@ -150,6 +150,8 @@ namespace SomeVBFunctions
                     ret += Strings.Mid(strval, i, 1);
             }
 
+            if (!t && cnt < pos - 1)
+                ret = "";
             return ret;
         }
 
@@ -177,7 +179,7 @@ namespace SomeVBFunctions
 
                 
                 if (Operators.CompareString(mycstr, "", false) == 0 && !Information.IsNothing(RuntimeHelpers.GetObjectValue(chkstr1)))
-                    chkstr = Conversions.ToString(chkstr1);
+                    mycstr = Conversions.ToString(chkstr1);
             }
             catch (Exception exception)
             {
@@ -315,7 +317,7 @@ namespace SomeVBFunctions
                 }
             }
 
-            signpos = Strings.InStr(1, Conversions.ToString(xxx), "-");
+            signpos = xxx < 0 ? 1 : 0;
             xxx = Math.Abs(xxx);
             if (xxx == 0d)
                 iszero = true;
@@ -380,7 +382,7 @@ namespace SomeVBFunctions
                 if (iszero)
                 {
                     if (showzero)
-                        str = "0" + buffer;
+                        str = buffer;
                     else
                         str = "";
                 }

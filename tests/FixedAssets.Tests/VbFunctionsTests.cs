@@ -15,6 +15,9 @@ namespace FixedAssets.Tests
             Assert.Equal(0, vbcommon.myCdbl("12abc"));
             Assert.Equal(42.5, vbcommon.myCdbl(" 42.5 "));
             Assert.Equal(0, vbcommon.myCdbl(null));
+            Assert.Equal("n/a", vbcommon.mycstr(null, "n/a"));
+            Assert.Equal("n/a", vbcommon.mycstr("", "n/a"));
+            Assert.Equal("x", vbcommon.mycstr("x", "n/a"));
         }
 
         [Fact]
@@ -51,6 +54,7 @@ namespace FixedAssets.Tests
             Assert.Equal("1,234.567", vbcommon.myformat(1234.567, 2, false, true, 0, true, false, -1));
             Assert.Equal("1235", vbcommon.myformat(1234.5, 1, false, true, 0, false, false, -1));
             Assert.Equal("0", vbcommon.myformat(0, 1, false, true, 0, false, false, -1));
+            Assert.Equal("0.00", vbcommon.myformat(0, 2, false, true, 0, false, false, -1));
             Assert.Equal("", vbcommon.myformat(0, 2, false, false, 0, false, false, -1));
         }
 
@@ -76,6 +80,8 @@ namespace FixedAssets.Tests
             Assert.Equal(20, vbcommon.GetEncryptedPassword("admin", "admin123").Length);
             Assert.Equal(vbcommon.GetEncryptedPassword("a", "secret"), vbcommon.GetEncryptedPassword("b", "secret"));
             Assert.NotEqual(vbcommon.GetEncryptedPassword("a", "secret"), vbcommon.GetEncryptedPassword("a", "secreT"));
+            Assert.Equal(20, vbcommon.GetEncryptedPassword("a", "").Length);
+            Assert.NotEqual(vbcommon.GetEncryptedPassword("a", new string('x', 300)), vbcommon.GetEncryptedPassword("a", new string('x', 301)));
         }
     }
 }
