@@ -95,6 +95,7 @@ namespace FixedAssetsManagement
             if (localLogin > 3)
             {
                 ScriptManager.RegisterStartupScript(this.Page, this.Page.GetType(), "", "JavaScript:alert(\"You already try for " + Common.MyCStr(localLogin - 1) + ". Please try after sometimes...\");", true);
+                return;
             }
             try
             {

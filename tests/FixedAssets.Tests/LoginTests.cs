@@ -27,6 +27,9 @@ namespace FixedAssets.Tests
             Assert.DoesNotContain("Please try after sometimes", site.Html);
             site.Post("Login.aspx", Login("admin", "wrong"));
             Assert.Contains("You already try for 3. Please try after sometimes...", site.Html);
+            site.Post("Login.aspx", Login("admin", "admin123"));
+            Assert.Contains("You already try for 4. Please try after sometimes...", site.Html);
+            Assert.EndsWith("/Login.aspx", site.Response.RequestMessage.RequestUri.AbsolutePath);
 
             site = SiteClient.LoggedIn();
             Assert.EndsWith("/AssetManagement.aspx", site.Response.RequestMessage.RequestUri.AbsolutePath);
