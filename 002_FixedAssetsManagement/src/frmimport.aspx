@@ -23,7 +23,7 @@
             </Columns>
         </asp:GridView>
         <p>Sheet:</p>
-        <asp:GridView ID="gv_GridView" runat="server" AutoGenerateColumns="true" />
+        <asp:GridView ID="gv_GridView" runat="server" AutoGenerateColumns="true" AllowPaging="true" OnPageIndexChanging="gv_GridView_PageIndexChanging" />
     </form>
 </body>
 </html>

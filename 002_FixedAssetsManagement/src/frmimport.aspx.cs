@@ -58,8 +58,9 @@ namespace FixedAssetsManagement
         public bool validated()
         {
             bool flag = true;
+            DataTable data = (DataTable)Session["Dataval"];
             int colcount = AISWebCommon.Common.MycInt(gv_GridView.HeaderRow.Cells.Count);
-            for (int row = 0; row < gv_GridView.Rows.Count; row++)
+            for (int row = 0; row < data.Rows.Count; row++)
             {
                 for (int col = 0; col < colcount; col++)
                 {
@@ -75,7 +76,7 @@ namespace FixedAssetsManagement
                         {
                             if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("code")) == AISCompareStringResult.Equal)
                             {
-                                cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
                                 cells = cells.Replace("&nbsp;", "").Trim();
                                 if (AISWebCommon.Common.MyLen(cells) > 0)
                                 {
@@ -100,7 +101,7 @@ namespace FixedAssetsManagement
                             }
                             if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("icode")) == AISCompareStringResult.Equal)
                             {
-                                cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
                                 cells = cells.Replace("&nbsp;", "").Trim();
                                 if (AISWebCommon.Common.MyLen(cells) > 0)
                                 {
@@ -131,7 +132,7 @@ namespace FixedAssetsManagement
 
                             if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("CurrLocCode")) == AISCompareStringResult.Equal)
                             {
-                                cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
                                 cells = cells.Replace("&nbsp;", "").Trim();
                                 if (AISWebCommon.Common.MyLen(cells) > 0)
                                 {
@@ -156,7 +157,7 @@ namespace FixedAssetsManagement
                             }
                             if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("vcode")) == AISCompareStringResult.Equal)
                             {
-                                cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
                                 cells = cells.Replace("&nbsp;", "").Trim();
                                 if (AISWebCommon.Common.MyLen(cells) > 0)
                                 {
@@ -186,7 +187,7 @@ namespace FixedAssetsManagement
                             {
                                 if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("StartDate")) == AISCompareStringResult.Equal)
                                 {
-                                    cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                    cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
                                     cells = cells.Replace("&nbsp;", "").Trim();
                                     if (AISWebCommon.Common.MyLen(cells) > 0)
                                     {
@@ -201,7 +202,7 @@ namespace FixedAssetsManagement
                                 }
                                 if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("EndDate")) == AISCompareStringResult.Equal)
                                 {
-                                    cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                    cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
                                     cells = cells.Replace("&nbsp;", "").Trim();
                                     if (AISWebCommon.Common.MyLen(cells) > 0)
                                     {
@@ -216,7 +217,7 @@ namespace FixedAssetsManagement
                                 }
                                 if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("VRefNo")) == AISCompareStringResult.Equal)
                                 {
-                                    cells = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                    cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
                                     cells = cells.Replace("&nbsp;", "").Trim();
                                     if (AISWebCommon.Common.MyLen(cells) > 0)
                                     {
@@ -232,7 +233,7 @@ namespace FixedAssetsManagement
                             }
                             if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("Name")) == AISCompareStringResult.Equal)
                             {
-                                if (AISWebCommon.Common.MyLen(AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text)) > 0)
+                                if (AISWebCommon.Common.MyLen(AISWebCommon.Common.MyCStr(data.Rows[row][col])) > 0)
                                 {
 
                                 }
@@ -265,7 +266,7 @@ namespace FixedAssetsManagement
             if (Lines.Count() > 0)
             {
                 dttemp.Columns.Add("ColumnName");
-                string[] Columns = Lines[0].Split(new char[] { ',' });
+                string[] Columns = SplitCsvLine(Lines[0]);
 
                 for (int i = 0; i < Columns.Count(); i++)
                 {
@@ -279,13 +280,27 @@ namespace FixedAssetsManagement
 
                 for (int i = 1; i < Lines.Count(); i++)
                 {
-                    string[] rows = Lines[i].Split(new char[] { ',' });
-                    data.Rows.Add(rows);
+                    string[] rows = SplitCsvLine(Lines[i]);
+                    data.Rows.Add(rows.Take(data.Columns.Count).ToArray());
 
                 }
             }
 
             return data;
+        }
+
+        /// <summary>
+        /// The fields of one line of the sheet; a field in double quotes may hold commas.
+        /// </summary>
+        private static string[] SplitCsvLine(string line)
+        {
+            using (Microsoft.VisualBasic.FileIO.TextFieldParser parser = new Microsoft.VisualBasic.FileIO.TextFieldParser(new System.IO.StringReader(line)))
+            {
+                parser.SetDelimiters(",");
+                parser.HasFieldsEnclosedInQuotes = true;
+                parser.TrimWhiteSpace = false;
+                return parser.ReadFields() ?? new string[] { "" };
+            }
         }
         #endregion
 
@@ -407,13 +422,18 @@ namespace FixedAssetsManagement
                 if (fileupload.PostedFile.ContentType.Equals("application/vnd.ms-excel"))
                 {
                     filePath = System.IO.Path.GetTempFileName();
-                    fileupload.SaveAs(filePath);
-                    Session["Dataval"] = (DataTable)ReadToEnd(filePath);
-                    gv_GridView.DataSource = (DataTable)Session["Dataval"];
+                    try
+                    {
+                        fileupload.SaveAs(filePath);
+                        Session["Dataval"] = (DataTable)ReadToEnd(filePath);
+                        gv_GridView.DataSource = (DataTable)Session["Dataval"];
 
-                    gv_GridView.DataBind();
-
-                    System.IO.File.Delete(filePath);
+                        gv_GridView.DataBind();
+                    }
+                    finally
+                    {
+                        System.IO.File.Delete(filePath);
+                    }
                     if (dttemp.Rows.Count > 0)
                     {
                         GridCol.DataSource = dttemp;
@@ -454,7 +474,7 @@ namespace FixedAssetsManagement
             {
                 Common.logquery(ex.Message);
                 Common.logException(ex);
-                return false;
+                throw;
             }
         }
         public bool savescimport(AISWebCommon.ColumnDataCollection coll, System.Data.Common.DbTransaction trans)
@@ -479,7 +499,7 @@ namespace FixedAssetsManagement
             {
                 Common.logquery(ex.Message);
                 Common.logException(ex);
-                return false;
+                throw;
             }
         }
 
@@ -494,8 +514,9 @@ namespace FixedAssetsManagement
                 ColumnDataCollection coll = null;
                 ColumnDataCollection colls = null;
                 string txt1 = null;
+                DataTable data = (DataTable)Session["Dataval"];
                 int colcount = gv_GridView.HeaderRow.Cells.Count;
-                for (int row = 0; row < gv_GridView.Rows.Count; row++)
+                for (int row = 0; row < data.Rows.Count; row++)
                 {
                     coll = new ColumnDataCollection();
                     colls = new ColumnDataCollection();
@@ -510,10 +531,10 @@ namespace FixedAssetsManagement
                             if (AISWebCommon.Common.AISCompareString(colhv, AISWebCommon.Common.MyCStr(item.text)) == AISCompareStringResult.Equal && AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), "Select") != AISCompareStringResult.Equal)
                             {
 
-                                txt1 = AISWebCommon.Common.MyCStr(gv_GridView.Rows[row].Cells[col].Text);
+                                txt1 = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
                                 txt1 = txt1.Replace("&nbsp;", "");
 
-                                if (isservicecontract == true)
+                                if (",VREFNO,REMARKS,SERCONTRACTTYP,STARTDATE,ENDDATE,".Contains("," + AISWebCommon.Common.AISUCase(item.Code) + ","))
                                 {
                                     if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("StartDate")) == AISCompareStringResult.Equal || AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("EndDate")) == AISCompareStringResult.Equal)
                                     {
@@ -574,6 +595,7 @@ namespace FixedAssetsManagement
                 Common.logquery(ex.Message);
                 Common.logException(ex);
                 trans.Rollback();
+                clsFAMenu.Errormsg = HttpUtility.JavaScriptStringEncode(ex.Message);
             }
             if (clsFAMenu.Errormsg.Length > 0)
             {
