@@ -136,7 +136,7 @@ namespace FixedAssetsManagement
                     Response.AddHeader("content-disposition", "attachment;filename=PdfReport.pdf");
                 }
                 Response.Charset = "";
-                Response.Cache.SetCacheability(HttpCacheability.Public);
+                Response.Cache.SetCacheability(HttpCacheability.Private);
                 Response.BinaryWrite(data);
                 Response.End();
             }
@@ -144,7 +144,7 @@ namespace FixedAssetsManagement
             {
                 // With no rows, nothing is sent. Passing false lets the current page finish
                 // instead of aborting the request.
-                Response.Redirect(Request.UrlReferrer.AbsolutePath, false);
+                Response.Redirect((Request.UrlReferrer ?? Request.Url).AbsolutePath, false);
             }
         }
         protected void maingrida_PageIndexChanging(object sender, GridViewPageEventArgs e)

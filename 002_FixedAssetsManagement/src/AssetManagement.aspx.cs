@@ -88,7 +88,8 @@ namespace FixedAssetsManagement
         protected void cmdOpen_Click(object sender, EventArgs e)
         {
             GridViewRow row = maingrida.SelectedRow;
-            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"" + Common.MyCStr(row.Cells[0].Text) + "\");", true);
+            if (row != null)
+                ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"" + Common.MyCStr(row.Cells[0].Text) + "\");", true);
         }
         protected void ExportData_Click(string type)
         {
@@ -127,11 +128,11 @@ namespace FixedAssetsManagement
                 }
 
                 Response.Charset = "";
-                Response.Cache.SetCacheability(HttpCacheability.Public);
+                Response.Cache.SetCacheability(HttpCacheability.Private);
                 Response.BinaryWrite(buffer);
                 Response.End();
             }
-            Response.Redirect(Request.UrlReferrer.AbsolutePath, false);
+            Response.Redirect((Request.UrlReferrer ?? Request.Url).AbsolutePath, false);
         }
 
         protected void mainGrid_DataBound(object sender, EventArgs e)

@@ -69,14 +69,14 @@ namespace FixedAssetsManagement
                 
             }
 
-            rdbAllItem.Attributes["onclick"] = "GetItemSelection('<%= rdbAllItem.ClientID %>')";
-            rdbSelectedItem.Attributes["onclick"] = "GetItemSelection('<%= rdbSelectedItem.ClientID %>')";
-            rdbAllLocation.Attributes["onclick"] = "GetLocationSelection('<%= rdbAllLocation.ClientID %>')";
-            rdbSelectedLocation.Attributes["onclick"] = "GetLocationSelection('<%= rdbSelectedLocation.ClientID %>')";
+            rdbAllItem.Attributes["onclick"] = "GetItemSelection('" + rdbAllItem.ClientID + "')";
+            rdbSelectedItem.Attributes["onclick"] = "GetItemSelection('" + rdbSelectedItem.ClientID + "')";
+            rdbAllLocation.Attributes["onclick"] = "GetLocationSelection('" + rdbAllLocation.ClientID + "')";
+            rdbSelectedLocation.Attributes["onclick"] = "GetLocationSelection('" + rdbSelectedLocation.ClientID + "')";
 
-            rdbAllstatus.Attributes["onclick"] = "GetStatusSelection('<%= rdbAllstatus.ClientID %>')";
-            rdbpending.Attributes["onclick"] = "GetStatusSelection('<%= rdbpending.ClientID %>')";
-            rdbcompleted.Attributes["onclick"] = "GetStatusSelection('<%= rdbcompleted.ClientID %>')";
+            rdbAllstatus.Attributes["onclick"] = "GetStatusSelection('" + rdbAllstatus.ClientID + "')";
+            rdbpending.Attributes["onclick"] = "GetStatusSelection('" + rdbpending.ClientID + "')";
+            rdbcompleted.Attributes["onclick"] = "GetStatusSelection('" + rdbcompleted.ClientID + "')";
             isExport = Common.MyCStr(Request.QueryString["Export"]).Trim();
             type = Common.MyCStr(Request.QueryString["Type"]).Trim();
             if (isExport == "Yes")
@@ -200,13 +200,13 @@ namespace FixedAssetsManagement
                 }
 
                 Response.Charset = "";
-                Response.Cache.SetCacheability(HttpCacheability.Public);
+                Response.Cache.SetCacheability(HttpCacheability.Private);
                 Response.BinaryWrite(userDetailsBytes);
                 Response.End();
 
             }
 
-            Response.Redirect(Request.UrlReferrer.AbsolutePath, false);
+            Response.Redirect((Request.UrlReferrer ?? Request.Url).AbsolutePath, false);
         }
 
 

@@ -45,6 +45,7 @@ namespace FixedAssetsManagement
             {
                 query = " where icode = '" + code.Replace("'", "''") + "'";
                 table = clsFixedAssets.getQueryforAsset(query, conn);
+                Session["data"] = table;
                 maingrida.DataSource = table;
                 maingrida.DataBind();
                 rbSelectItem.Checked = true;
@@ -54,10 +55,10 @@ namespace FixedAssetsManagement
                 code = "";
             }
             ddlocation.Attributes["onChange"] = "GetLocation()";
-            rbAll.Attributes["onclick"] = "GetSelection('<%= rbAll.ClientID %>')";
-            rbSelect.Attributes["onclick"] = "GetSelection('<%= rbSelect.ClientID %>')";
-            rbAllItem.Attributes["onclick"] = "GetItemSelection('<%= rbAllItem.ClientID %>')";
-            rbSelectItem.Attributes["onclick"] = "GetItemSelection('<%= rbSelectItem.ClientID %>')";
+            rbAll.Attributes["onclick"] = "GetSelection('" + rbAll.ClientID + "')";
+            rbSelect.Attributes["onclick"] = "GetSelection('" + rbSelect.ClientID + "')";
+            rbAllItem.Attributes["onclick"] = "GetItemSelection('" + rbAllItem.ClientID + "')";
+            rbSelectItem.Attributes["onclick"] = "GetItemSelection('" + rbSelectItem.ClientID + "')";
             isExport = Common.MyCStr(Request.QueryString["Export"]).Trim();
             type = Common.MyCStr(Request.QueryString["Type"]).Trim();
             if (isExport == "Yes")
@@ -191,12 +192,12 @@ namespace FixedAssetsManagement
                 }
 
                 Response.Charset = "";
-                Response.Cache.SetCacheability(HttpCacheability.Public);
+                Response.Cache.SetCacheability(HttpCacheability.Private);
                 Response.BinaryWrite(userDetailsBytes);
                 Response.End();
             }
 
-            Response.Redirect(Request.UrlReferrer.AbsolutePath, false);
+            Response.Redirect((Request.UrlReferrer ?? Request.Url).AbsolutePath, false);
         }
 
 
@@ -221,9 +222,7 @@ namespace FixedAssetsManagement
         protected void maingrida_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             maingrida.PageIndex = e.NewPageIndex;
-            addLocations();
-            addItem();
-            loadData();
+            showData();
         }
 
 

@@ -38,10 +38,10 @@ namespace FixedAssetsManagement
                 addItem();
                 loadData();
             }
-            rbAll.Attributes["onclick"] = "GetSelection('<%= rbAll.ClientID %>')";
-            rbSelect.Attributes["onclick"] = "GetSelection('<%= rbSelect.ClientID %>')";
-            rbAllItem.Attributes["onclick"] = "GetItemSelection('<%= rbAllItem.ClientID %>')";
-            rbSelectItem.Attributes["onclick"] = "GetItemSelection('<%= rbSelectItem.ClientID %>')";
+            rbAll.Attributes["onclick"] = "GetSelection('" + rbAll.ClientID + "')";
+            rbSelect.Attributes["onclick"] = "GetSelection('" + rbSelect.ClientID + "')";
+            rbAllItem.Attributes["onclick"] = "GetItemSelection('" + rbAllItem.ClientID + "')";
+            rbSelectItem.Attributes["onclick"] = "GetItemSelection('" + rbSelectItem.ClientID + "')";
         }
 
         public void loadData()

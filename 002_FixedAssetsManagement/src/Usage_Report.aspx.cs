@@ -71,10 +71,10 @@ namespace FixedAssetsManagement
 
             }
 
-            rdbAllItem.Attributes["onclick"] = "GetItemSelection('<%= rdbAllItem.ClientID %>')";
-            rdbSelectedItem.Attributes["onclick"] = "GetItemSelection('<%= rdbSelectedItem.ClientID %>')";
-            rdbAllLocation.Attributes["onclick"] = "GetLocationSelection('<%= rdbAllLocation.ClientID %>')";
-            rdbSelectedLocation.Attributes["onclick"] = "GetLocationSelection('<%= rdbSelectedLocation.ClientID %>')";
+            rdbAllItem.Attributes["onclick"] = "GetItemSelection('" + rdbAllItem.ClientID + "')";
+            rdbSelectedItem.Attributes["onclick"] = "GetItemSelection('" + rdbSelectedItem.ClientID + "')";
+            rdbAllLocation.Attributes["onclick"] = "GetLocationSelection('" + rdbAllLocation.ClientID + "')";
+            rdbSelectedLocation.Attributes["onclick"] = "GetLocationSelection('" + rdbSelectedLocation.ClientID + "')";
 
             isExport = Common.MyCStr(Request.QueryString["Export"]).Trim();
             type = Common.MyCStr(Request.QueryString["Type"]).Trim();
@@ -169,12 +169,12 @@ namespace FixedAssetsManagement
                 } 
 
                 Response.Charset = "";
-                Response.Cache.SetCacheability(HttpCacheability.Public);
+                Response.Cache.SetCacheability(HttpCacheability.Private);
                 Response.BinaryWrite(buffer);
                 Response.End();
 
             }
-            Response.Redirect(Request.UrlReferrer.AbsolutePath, false);
+            Response.Redirect((Request.UrlReferrer ?? Request.Url).AbsolutePath, false);
         }
 
         protected void gvUsageReport_DataBound(object sender, EventArgs e)

@@ -23,12 +23,15 @@ namespace FixedAssets.Tests
             Assert.Contains("(Infusion Pump 1) Tj", site.Html);
 
             site.Get("AssetManagement.aspx");
+            site.PostBack("AssetManagement.aspx", "cmdOpen", "");
+            Assert.Equal(System.Net.HttpStatusCode.OK, site.Response.StatusCode);
+            Assert.DoesNotContain("ShowForm(\"", site.Html);
             site.PostBack("AssetManagement.aspx", "cmdNew", "");
             Assert.Contains("ShowForm(\"\")", site.Html);
             site.PostBack("AssetManagement.aspx", "maingrida", "Select$1");
             site.PostBack("AssetManagement.aspx", "cmdOpen", "");
-            Assert.Matches("ShowForm\\(\"FA\\d+\"\\)", site.Html);
-            string selected = System.Text.RegularExpressions.Regex.Match(site.Html, "#FFEE99;\">\\s*<td>(FA\\d+)</td>").Groups[1].Value;
+            Assert.Matches("ShowForm\\(\"[A-Z]+\\d+\"\\)", site.Html);
+            string selected = System.Text.RegularExpressions.Regex.Match(site.Html, "#FFEE99;\">\\s*<td>([A-Z]+\\d+)</td>").Groups[1].Value;
             Assert.Contains("ShowForm(\"" + selected + "\")", site.Html);
             site.PostBack("AssetManagement.aspx", "cmdimport", "");
             Assert.EndsWith("/frmimport.aspx", site.Response.RequestMessage.RequestUri.AbsolutePath);

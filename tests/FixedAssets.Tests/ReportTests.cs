@@ -30,6 +30,33 @@ namespace FixedAssets.Tests
         }
 
         [Fact]
+        public void FixedAssetReportPagesThroughTheFilteredList()
+        {
+            using (DbConnection conn = SiteClient.OpenDatabase())
+            {
+                for (int i = 0; i < 21; i++)
+                {
+                    ColumnDataCollection cols = new ColumnDataCollection();
+                    cols.Add("code", "PG" + i.ToString("000"));
+                    cols.Add("description", "Paged Bed " + i);
+                    cols.Add("icode", "IT004");
+                    cols.Add("currloccode", "LC0002");
+                    Common.UpdateTable("ERP_FA_FixedAssets", cols, AisUpdateTableType.Insert, "", conn, null);
+                }
+            }
+            long inWard = (long)SiteClient.Query("select count(*) from ERP_FA_FixedAssets where currloccode = 'LC0002'").Rows[0][0];
+            SiteClient site = SiteClient.LoggedIn();
+            site.Get("FixedAssetReport.aspx");
+            Assert.Matches("onclick=\"GetSelection\\(&#39;\\w*rbSelect&#39;\\)\"", site.Html);
+            site.Post("FixedAssetReport.aspx", new Dictionary<string, string> { { "Name:loc", "rbSelect" } });
+            site.Post("FixedAssetReport.aspx", new Dictionary<string, string> { { "Name:ddlocation", "LC0002" }, { "Name:cmdShow", "Show" } });
+            site.PostBack("FixedAssetReport.aspx", "maingrida", "Page$2");
+            Assert.Contains("selected=\"selected\" value=\"LC0002\"", site.Html);
+            Assert.Equal(inWard - 20, System.Text.RegularExpressions.Regex.Matches(site.Html, "<td>Ward A</td>").Count);
+            Assert.DoesNotContain("<td>ICU</td>", site.Html);
+        }
+
+        [Fact]
         public void AmcDueReportShowsAndExportsContractsEndingInThePresetRange()
         {
             using (DbConnection conn = SiteClient.OpenDatabase())
@@ -61,6 +88,7 @@ namespace FixedAssets.Tests
             SiteClient site = SiteClient.LoggedIn();
             site.Get("Complain_Register.aspx");
             Assert.Contains("Wheel jammed", site.Html);
+            Assert.Matches("onclick=\"GetStatusSelection\\(&#39;\\w*rdbpending&#39;\\)\"", site.Html);
             Assert.DoesNotContain("Pump alarm not working", site.Html);
             site.Post("Complain_Register.aspx", new Dictionary<string, string> { { "Name:days", "Last Month" } });
             Assert.Contains("Pump alarm not working", site.Html);

@@ -13,6 +13,7 @@ namespace FixedAssets.Tests
             site.Get("UsageEntry.aspx");
             Assert.Contains("Wheel Chair 1", site.Html);
             Assert.Contains("FA_workingDetails.aspx?Code=FA000001", site.Html);
+            Assert.Matches("onclick=\"GetSelection\\(&#39;\\w*rbAll&#39;\\)\"", site.Html);
             site.Post("UsageEntry.aspx", new Dictionary<string, string> { { "Name:loc", "rbSelect" } });
             site.Post("UsageEntry.aspx", new Dictionary<string, string> { { "Name:ddlocation", "LC0001" }, { "Name:cmdShow", "Show" } });
             Assert.Contains("Infusion Pump 1", site.Html);
@@ -35,6 +36,7 @@ namespace FixedAssets.Tests
 
             site.Get("Usage_Report.aspx");
             Assert.Contains("Anita Das", site.Html);
+            Assert.Matches("onclick=\"GetLocationSelection\\(&#39;\\w*rdbAllLocation&#39;\\)\"", site.Html);
             site.Post("Usage_Report.aspx", new Dictionary<string, string> { { "Name:loc", "rdbSelectedLocation" }, { "Name:item", "rdbSelectedItem" } });
             site.Post("Usage_Report.aspx", new Dictionary<string, string> { { "Name:ddLocation", "LC0001" }, { "Name:ddItems", "IT001" }, { "Name:btnShow", "Show" } });
             Assert.Contains("Anita Das", site.Html);
@@ -42,6 +44,8 @@ namespace FixedAssets.Tests
             Assert.Equal("text/html", site.Response.Content.Headers.ContentType.MediaType);
             site.Post("Usage_Report.aspx?Export=Yes&Type=Word", site.ImageClick("ImageButton2", new Dictionary<string, string> { { "Name:ddLocation", "LC0001" } }));
             Assert.Equal("application/vnd.ms-word", site.Response.Content.Headers.ContentType.MediaType);
+            Assert.True(site.Response.Headers.CacheControl.Private);
+            Assert.False(site.Response.Headers.CacheControl.Public);
             Assert.Contains("<th>Item</th><th>Location</th><th>Patient Name</th><th>From Date</th><th>To Date</th></tr><tr><td>Infusion Pump 1</td><td>ICU</td><td>Anita Das</td>", site.Html);
         }
     }
