@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -15,12 +14,12 @@ namespace SomeVBFunctions
         /// </summary>
         public static string GetEncryptedPassword(string user, string pwd)
         {
-            byte[] encpwd = new byte[pwd.Length-1 + 1];
+            byte[] encpwd = new byte[pwd.Length];
             int last = pwd.Length - 1;
             int i;
             for (i = 0; i <= last; i++)
                 encpwd[i] = checked((byte)Strings.Asc(pwd.Substring(i, 1)));
-            System.Security.Cryptography.SHA1CryptoServiceProvider s = new SHA1CryptoServiceProvider();
+            SHA1CryptoServiceProvider s = new SHA1CryptoServiceProvider();
             byte[] sha1 = s.ComputeHash(encpwd);
             string sha2 = "";
             for (i = 0; i <= sha1.Length - 1; i++)
@@ -33,21 +32,19 @@ namespace SomeVBFunctions
         /// </summary>
         public static double myCdbl(object num)
         {
-            double myCdbl;
+            double result;
             try
             {
-                if (Versioned.IsNumeric(Strings.Trim(mycstr(RuntimeHelpers.GetObjectValue(num)))))
-                    myCdbl = Conversions.ToDouble(Strings.Trim(mycstr(RuntimeHelpers.GetObjectValue(num))));
+                if (Versioned.IsNumeric(Strings.Trim(mycstr(num))))
+                    result = Conversions.ToDouble(Strings.Trim(mycstr(num)));
                 else
-                    myCdbl = 0d;
+                    result = 0d;
             }
-            catch (Exception exception)
+            catch (Exception)
             {
-                ProjectData.SetProjectError(exception);
-                myCdbl = 0d;
-                ProjectData.ClearProjectError();
+                result = 0d;
             }
-            return myCdbl;
+            return result;
         }
 
         /// <summary>
@@ -91,9 +88,9 @@ namespace SomeVBFunctions
         /// </summary>
         public static string Spac(int lens = 1)
         {
-            double counter;
+            int counter;
             string tspac = "";
-            for (counter = 1d; counter <= lens; counter++)
+            for (counter = 1; counter <= lens; counter++)
                 tspac += " ";
             return tspac;
         }
@@ -103,9 +100,9 @@ namespace SomeVBFunctions
         /// </summary>
         public static string repl(string rpchar, int NUM = 1)
         {
-            double counter;
+            int counter;
             string trpl = "";
-            for (counter = 1d; counter <= NUM; counter++)
+            for (counter = 1; counter <= NUM; counter++)
                 trpl += rpchar;
             return trpl;
         }
@@ -135,7 +132,7 @@ namespace SomeVBFunctions
             string ret = "";
             for (i = 1; !t & i <= Strings.Len(strval); i++)
             {
-                if (Operators.CompareString(Strings.Mid(strval, i, 1), token, false) == 0)
+                if (Strings.Mid(strval, i, 1) == token)
                 {
                     cnt += 1;
                     if (cnt == pos)
@@ -157,43 +154,39 @@ namespace SomeVBFunctions
 
         public static string mycstr(object chkstr, object chkstr1)
         {
-            ProjectData.ClearProjectError();
-            string mycstr = null;
+            string result = null;
             try
             {
                 if (chkstr == null)
                 {
-                    mycstr = "";
-                    chkstr = "";
+                    result = "";
                 }
                 else if (chkstr == DBNull.Value)
                 {
-                    mycstr = "";
-                    chkstr = "";
+                    result = "";
                 }
                 else
                 {
-                    mycstr = Conversions.ToString(chkstr);
-                    chkstr = Conversions.ToString(chkstr);
+                    result = Conversions.ToString(chkstr);
                 }
 
                 
-                if (Operators.CompareString(mycstr, "", false) == 0 && !Information.IsNothing(RuntimeHelpers.GetObjectValue(chkstr1)))
-                    mycstr = Conversions.ToString(chkstr1);
+                if (String.IsNullOrEmpty(result) && !Information.IsNothing(chkstr1))
+                    result = Conversions.ToString(chkstr1);
             }
             catch (Exception exception)
             {
                 ProjectData.SetProjectError(exception);
                 if (Information.Err().Number == 94)
-                    mycstr = "";
+                    result = "";
                 ProjectData.ClearProjectError();
             }
-            return mycstr;
+            return result;
         }
         
         public static string mycstr(object chkstr)
         {
-            return mycstr(RuntimeHelpers.GetObjectValue(chkstr), "");
+            return mycstr(chkstr, "");
         }
 
         /// <summary>
@@ -203,20 +196,20 @@ namespace SomeVBFunctions
         {
             bool iszero = false;
             int declen;
-            double xxx = myCdbl(Strings.Format(myCdbl(RuntimeHelpers.GetObjectValue(chamt)), "###########################.#######"));
+            double amount = myCdbl(Strings.Format(myCdbl(chamt), "###########################.#######"));
             int slen, clen, i, j;
             string fstr;
             bool commafirst;
             string str;
             int k;
-            string str1;
-            string str2;
+            string intPart;
+            string decPart;
             int dot;
             int signpos;
             string initpart;
-            var r = new int();
-            string str3;
-            string str4;
+            int r;
+            string head;
+            string tail;
             if (DECIMALPLACES == -1)
             {
                 if (amttype == 2)
@@ -246,31 +239,31 @@ namespace SomeVBFunctions
             if (showdc)
                 declen += 3;
             clen = 0;
-            if (myCdbl(Math.Abs(xxx)) >= 1000d)
+            if (Math.Abs(amount) >= 1000d)
             {
                 declen += 1;
                 clen += 1;
             }
 
-            if (myCdbl(Math.Abs(xxx)) >= 100000d)
+            if (Math.Abs(amount) >= 100000d)
             {
                 declen += 1;
                 clen += 1;
             }
 
-            if (myCdbl(Math.Abs(xxx)) >= 10000000)
+            if (Math.Abs(amount) >= 10000000)
             {
                 declen += 1;
                 clen += 1;
             }
 
-            if (myCdbl(Math.Abs(xxx)) >= 1000000000.0)
+            if (Math.Abs(amount) >= 1000000000.0)
             {
                 declen += 1;
                 clen += 1;
             }
 
-            slen = Strings.Len(Strings.Trim(Strings.Format(xxx, "############")));
+            slen = Strings.Len(Strings.Trim(Strings.Format(amount, "############")));
             i = 0;
             if (nochar > 0)
             {
@@ -317,31 +310,31 @@ namespace SomeVBFunctions
                 }
             }
 
-            signpos = xxx < 0 ? 1 : 0;
-            xxx = Math.Abs(xxx);
-            if (xxx == 0d)
+            signpos = amount < 0 ? 1 : 0;
+            amount = Math.Abs(amount);
+            if (amount == 0d)
                 iszero = true;
             if (amttype == 2)
             {
                 fstr = repl("#", DECIMALPLACES - 1);
                 initpart = repl("0", DECIMALPLACES);
-                string buffer = Strings.Format(xxx, "###################0." + fstr + "0");
-                str2 = strtok(2, buffer, ".");
-                j = Strings.Len(str2);
+                string buffer = Strings.Format(amount, "###################0." + fstr + "0");
+                decPart = strtok(2, buffer, ".");
+                j = Strings.Len(decPart);
                 if (j == 0)
-                    buffer = Strings.Format(xxx, "###################0." + initpart);
+                    buffer = Strings.Format(amount, "###################0." + initpart);
                 slen = Strings.Len(buffer);
                 dot = Strings.InStr(1, buffer, ".");
-                str1 = Strings.Mid(buffer, 1, dot - 1);
-                k = Strings.Len(str1);
+                intPart = Strings.Mid(buffer, 1, dot - 1);
+                k = Strings.Len(intPart);
                 if (commafirst)
                 {
                     if (k > 3)
                     {
-                        str3 = Strings.Mid(buffer, 1, dot - 4);
-                        str4 = Strings.Mid(buffer, dot - 3);
-                        str3 += "," + str4;
-                        buffer = str3;
+                        head = Strings.Mid(buffer, 1, dot - 4);
+                        tail = Strings.Mid(buffer, dot - 3);
+                        head += "," + tail;
+                        buffer = head;
                         dot = Strings.InStr(1, buffer, ",");
                         if (IndianCommaStyle)
                             dot -= 2;
@@ -355,10 +348,10 @@ namespace SomeVBFunctions
                         for (r = dot; r >= 2; r -= step)
                         {
                             slen = Strings.Len(buffer);
-                            str3 = Strings.Mid(buffer, 1, r - 1);
-                            str4 = Strings.Mid(buffer, r);
-                            str3 += "," + str4;
-                            buffer = str3;
+                            head = Strings.Mid(buffer, 1, r - 1);
+                            tail = Strings.Mid(buffer, r);
+                            head += "," + tail;
+                            buffer = head;
                         }
                     }
                 }
@@ -390,18 +383,18 @@ namespace SomeVBFunctions
             else if (amttype == 4)
             {
                 string t = "";
-                r = (int) Math.Round(myCdbl(xxx) % 12d);
+                r = (int) Math.Round(amount % 12d);
                 if (r < 10)
                     fstr = mycstr(r) + " ";
                 else
                     fstr = mycstr(r);
                 if (signpos != 0)
                 {
-                    xxx = Math.Abs(xxx);
+                    amount = Math.Abs(amount);
                     t = "-";
                 }
 
-                str = mycstr(Math.Floor(myCdbl(xxx) / 12d)) + "." + fstr;
+                str = mycstr(Math.Floor(amount / 12d)) + "." + fstr;
                 if (nochar > 0)
                 {
                     if (Strings.Len(Strings.Trim(str)) > nochar)
@@ -415,7 +408,7 @@ namespace SomeVBFunctions
             }
             else
             {
-                fstr = Conversions.ToString(myCdbl(Strings.Format(xxx, "############")));
+                fstr = Conversions.ToString(myCdbl(Strings.Format(amount, "############")));
                 if (!showdc)
                 {
                     if (signpos == 0)
