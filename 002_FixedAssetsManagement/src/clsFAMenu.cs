@@ -33,8 +33,4 @@ namespace FixedAssetsManagement
         public String Code;
         public String text;
     }
-
-    public class collitem
-    {
-    }
 }

@@ -13,14 +13,14 @@ namespace FixedAssetsManagement
 {
     public partial class frmimport : System.Web.UI.Page
     {
-        DataTable dttemp = new DataTable();
+        DataTable sheetColumns = new DataTable();
         bool isservicecontract;
         bool vendorcode;
         System.Data.Common.DbConnection conn;
         String facode;
         protected void Page_Load(object sender, EventArgs e)
         {
-            conn = AISWebCommon.Common.GetConnection("conn");
+            conn = Common.GetConnection("conn");
             isservicecontract = false;
         }
 
@@ -48,18 +48,17 @@ namespace FixedAssetsManagement
             foreach (GridViewRow dr in GridCol.Rows)
             {
                 coldata coll = new coldata();
-                AjaxControlToolkit.ComboBox cmb = ((AjaxControlToolkit.ComboBox)dr.FindControl("ddl"));
-                coll.Code = AISWebCommon.Common.MyCStr(cmb.SelectedValue);
-                coll.text = AISWebCommon.Common.MyCStr(dr.Cells[0].Text);
+                ComboBox cmb = (ComboBox)dr.FindControl("ddl");
+                coll.Code = Common.MyCStr(cmb.SelectedValue);
+                coll.text = Common.MyCStr(dr.Cells[0].Text);
                 clsFAMenu.colldata.Add(coll);
             }
 
         }
         public bool validated()
         {
-            bool flag = true;
             DataTable data = (DataTable)Session["Dataval"];
-            int colcount = AISWebCommon.Common.MycInt(gv_GridView.HeaderRow.Cells.Count);
+            int colcount = gv_GridView.HeaderRow.Cells.Count;
             for (int row = 0; row < data.Rows.Count; row++)
             {
                 for (int col = 0; col < colcount; col++)
@@ -68,26 +67,26 @@ namespace FixedAssetsManagement
                     DataTable dt = null;
                     string sqlstr = string.Empty;
 
-                    string colhv = AISWebCommon.Common.MyCStr(gv_GridView.HeaderRow.Cells[col].Text);
+                    string colhv = Common.MyCStr(gv_GridView.HeaderRow.Cells[col].Text);
 
                     foreach (coldata item in clsFAMenu.colldata)
                     {
-                        if (AISWebCommon.Common.AISCompareString(colhv, item.text) == AISCompareStringResult.Equal)
+                        if (Common.AISCompareString(colhv, item.text) == AISCompareStringResult.Equal)
                         {
-                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("code")) == AISCompareStringResult.Equal)
+                            if (Common.AISCompareString(Common.AISUCase(item.Code), Common.AISUCase("code")) == AISCompareStringResult.Equal)
                             {
-                                cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
+                                cells = Common.MyCStr(data.Rows[row][col]);
                                 cells = cells.Replace("&nbsp;", "").Trim();
-                                if (AISWebCommon.Common.MyLen(cells) > 0)
+                                if (Common.MyLen(cells) > 0)
                                 {
 
                                     sqlstr = "select * from ERP_FA_FixedAssets where code='" + cells.Replace("'", "''") + "'";
-                                    dt = AISWebCommon.Common.GetTable(sqlstr, "temp", conn, (System.Data.Common.DbTransaction)null, 0);
+                                    dt = Common.GetTable(sqlstr, "temp", conn, null, 0);
                                     if (dt != null)
                                     {
                                         if (dt.Rows.Count > 0)
                                         {
-                                            clsFAMenu.Error = " Fixed Asset Code  At Row" + row + " And Column" + col + "" + "All Ready Exist";
+                                            clsFAMenu.Error = " Fixed Asset Code  At Row" + row + " And Column" + col + "All Ready Exist";
                                             return false;
                                         }
                                     }
@@ -95,29 +94,29 @@ namespace FixedAssetsManagement
 
                                 else
                                 {
-                                    clsFAMenu.Error = " Fixed Asset Code Couldn't Be Blank At Row" + row + " And Column" + col + "";
+                                    clsFAMenu.Error = " Fixed Asset Code Couldn't Be Blank At Row" + row + " And Column" + col;
                                     return false;
                                 }
                             }
-                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("icode")) == AISCompareStringResult.Equal)
+                            if (Common.AISCompareString(Common.AISUCase(item.Code), Common.AISUCase("icode")) == AISCompareStringResult.Equal)
                             {
-                                cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
+                                cells = Common.MyCStr(data.Rows[row][col]);
                                 cells = cells.Replace("&nbsp;", "").Trim();
-                                if (AISWebCommon.Common.MyLen(cells) > 0)
+                                if (Common.MyLen(cells) > 0)
                                 {
 
                                     sqlstr = "select * from ERP_Store_ItemMaster where code='" + cells.Replace("'", "''") + "'";
 
-                                    dt = AISWebCommon.Common.GetTable(sqlstr, "temp", conn, (System.Data.Common.DbTransaction)null, 0);
+                                    dt = Common.GetTable(sqlstr, "temp", conn, null, 0);
                                     if (dt != null)
                                     {
-                                        if (dt.Rows.Count > 0 && AISWebCommon.Common.MyCDbl(dt.Rows[0]["fixedassets"]) == 1)
+                                        if (dt.Rows.Count > 0 && Common.MyCDbl(dt.Rows[0]["fixedassets"]) == 1)
                                         {
 
                                         }
                                         else
                                         {
-                                            clsFAMenu.Error = " Item Code  At Row" + row + " And Column" + col + "" + "Dors not Exist";
+                                            clsFAMenu.Error = " Item Code  At Row" + row + " And Column" + col + "Dors not Exist";
                                             return false;
                                         }
 
@@ -125,21 +124,21 @@ namespace FixedAssetsManagement
                                 }
                                 else
                                 {
-                                    clsFAMenu.Error = " Item Code Couldn't Be Blank At Row" + row + " And Column" + col + "";
+                                    clsFAMenu.Error = " Item Code Couldn't Be Blank At Row" + row + " And Column" + col;
                                     return false;
                                 }
                             }
 
-                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("CurrLocCode")) == AISCompareStringResult.Equal)
+                            if (Common.AISCompareString(Common.AISUCase(item.Code), Common.AISUCase("CurrLocCode")) == AISCompareStringResult.Equal)
                             {
-                                cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
+                                cells = Common.MyCStr(data.Rows[row][col]);
                                 cells = cells.Replace("&nbsp;", "").Trim();
-                                if (AISWebCommon.Common.MyLen(cells) > 0)
+                                if (Common.MyLen(cells) > 0)
                                 {
 
                                     sqlstr = "select * from ERP_FA_LocationMasternew where acode='" + cells.Replace("'", "''") + "'";
 
-                                    dt = AISWebCommon.Common.GetTable(sqlstr, "temp", conn, (System.Data.Common.DbTransaction)null, 0);
+                                    dt = Common.GetTable(sqlstr, "temp", conn, null, 0);
                                     if (dt != null)
                                     {
                                         if (dt.Rows.Count > 0)
@@ -148,22 +147,22 @@ namespace FixedAssetsManagement
                                         }
                                         else
                                         {
-                                            clsFAMenu.Error = " Location Code  At Row" + row + " And Column" + col + "" + "Does not Exist";
+                                            clsFAMenu.Error = " Location Code  At Row" + row + " And Column" + col + "Does not Exist";
                                             return false;
                                         }
 
                                     }
                                 }
                             }
-                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("vcode")) == AISCompareStringResult.Equal)
+                            if (Common.AISCompareString(Common.AISUCase(item.Code), Common.AISUCase("vcode")) == AISCompareStringResult.Equal)
                             {
-                                cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
+                                cells = Common.MyCStr(data.Rows[row][col]);
                                 cells = cells.Replace("&nbsp;", "").Trim();
-                                if (AISWebCommon.Common.MyLen(cells) > 0)
+                                if (Common.MyLen(cells) > 0)
                                 {
                                     isservicecontract = true;
                                     sqlstr = "select * from ERP_Vendor where code='" + cells.Replace("'", "''") + "'";
-                                    dt = AISWebCommon.Common.GetTable(sqlstr, "temp", conn, (System.Data.Common.DbTransaction)null, 0);
+                                    dt = Common.GetTable(sqlstr, "temp", conn, null, 0);
                                     if (dt != null)
                                     {
                                         if (dt.Rows.Count > 0)
@@ -172,7 +171,7 @@ namespace FixedAssetsManagement
                                         }
                                         else
                                         {
-                                            clsFAMenu.Error = " Vender Code  At Row" + row + " And Column" + col + "" + "Dors not Exist";
+                                            clsFAMenu.Error = " Vender Code  At Row" + row + " And Column" + col + "Dors not Exist";
                                             return false;
                                         }
 
@@ -185,55 +184,55 @@ namespace FixedAssetsManagement
                             }
                             if (isservicecontract == true)
                             {
-                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("StartDate")) == AISCompareStringResult.Equal)
+                                if (Common.AISCompareString(Common.AISUCase(item.Code), Common.AISUCase("StartDate")) == AISCompareStringResult.Equal)
                                 {
-                                    cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
+                                    cells = Common.MyCStr(data.Rows[row][col]);
                                     cells = cells.Replace("&nbsp;", "").Trim();
-                                    if (AISWebCommon.Common.MyLen(cells) > 0)
+                                    if (Common.MyLen(cells) > 0)
                                     {
 
                                     }
                                     else
                                     {
-                                        clsFAMenu.Error = " Start Date  At Row" + row + " And Column" + col + "" + "Cant be blank";
+                                        clsFAMenu.Error = " Start Date  At Row" + row + " And Column" + col + "Cant be blank";
                                         return false;
                                     }
 
                                 }
-                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("EndDate")) == AISCompareStringResult.Equal)
+                                if (Common.AISCompareString(Common.AISUCase(item.Code), Common.AISUCase("EndDate")) == AISCompareStringResult.Equal)
                                 {
-                                    cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
+                                    cells = Common.MyCStr(data.Rows[row][col]);
                                     cells = cells.Replace("&nbsp;", "").Trim();
-                                    if (AISWebCommon.Common.MyLen(cells) > 0)
+                                    if (Common.MyLen(cells) > 0)
                                     {
 
                                     }
                                     else
                                     {
-                                        clsFAMenu.Error = " End  Date  At Row" + row + " And Column" + col + "" + "Cant be blank";
+                                        clsFAMenu.Error = " End  Date  At Row" + row + " And Column" + col + "Cant be blank";
                                         return false;
                                     }
 
                                 }
-                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("VRefNo")) == AISCompareStringResult.Equal)
+                                if (Common.AISCompareString(Common.AISUCase(item.Code), Common.AISUCase("VRefNo")) == AISCompareStringResult.Equal)
                                 {
-                                    cells = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
+                                    cells = Common.MyCStr(data.Rows[row][col]);
                                     cells = cells.Replace("&nbsp;", "").Trim();
-                                    if (AISWebCommon.Common.MyLen(cells) > 0)
+                                    if (Common.MyLen(cells) > 0)
                                     {
 
                                     }
                                     else
                                     {
-                                        clsFAMenu.Error = " Reffer No  At Row" + row + " And Column" + col + "" + "Cant be blank";
+                                        clsFAMenu.Error = " Reffer No  At Row" + row + " And Column" + col + "Cant be blank";
                                         return false;
                                     }
 
                                 }
                             }
-                            if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.AISUCase(item.Code), AISWebCommon.Common.AISUCase("Name")) == AISCompareStringResult.Equal)
+                            if (Common.AISCompareString(Common.AISUCase(item.Code), Common.AISUCase("Name")) == AISCompareStringResult.Equal)
                             {
-                                if (AISWebCommon.Common.MyLen(AISWebCommon.Common.MyCStr(data.Rows[row][col])) > 0)
+                                if (Common.MyLen(Common.MyCStr(data.Rows[row][col])) > 0)
                                 {
 
                                 }
@@ -254,27 +253,27 @@ namespace FixedAssetsManagement
                 }
             }
 
-            return flag;
+            return true;
         }
 
         #region read
-        private object ReadToEnd(string filePath)
+        private DataTable ReadToEnd(string filePath)
         {
             DataTable data = new DataTable();
 
             var Lines = System.IO.File.ReadAllLines(filePath);
             if (Lines.Count() > 0)
             {
-                dttemp.Columns.Add("ColumnName");
+                sheetColumns.Columns.Add("ColumnName");
                 string[] Columns = SplitCsvLine(Lines[0]);
 
                 for (int i = 0; i < Columns.Count(); i++)
                 {
                     data.Columns.Add(Columns[i]);
 
-                    DataRow dr = dttemp.NewRow();
+                    DataRow dr = sheetColumns.NewRow();
                     dr["ColumnName"] = Columns[i];
-                    dttemp.Rows.Add(dr);
+                    sheetColumns.Rows.Add(dr);
 
                 }
 
@@ -425,8 +424,8 @@ namespace FixedAssetsManagement
                     try
                     {
                         fileupload.SaveAs(filePath);
-                        Session["Dataval"] = (DataTable)ReadToEnd(filePath);
-                        gv_GridView.DataSource = (DataTable)Session["Dataval"];
+                        Session["Dataval"] = ReadToEnd(filePath);
+                        gv_GridView.DataSource = Session["Dataval"];
 
                         gv_GridView.DataBind();
                     }
@@ -434,16 +433,16 @@ namespace FixedAssetsManagement
                     {
                         System.IO.File.Delete(filePath);
                     }
-                    if (dttemp.Rows.Count > 0)
+                    if (sheetColumns.Rows.Count > 0)
                     {
-                        GridCol.DataSource = dttemp;
+                        GridCol.DataSource = sheetColumns;
                         GridCol.DataBind();
                         DataTable dtcmb = fillcombo();
                         if (dtcmb != null)
                         {
                             foreach (GridViewRow dr in GridCol.Rows)
                             {
-                                AjaxControlToolkit.ComboBox cmb = ((AjaxControlToolkit.ComboBox)dr.FindControl("ddl"));
+                                ComboBox cmb = (ComboBox)dr.FindControl("ddl");
                                 cmb.DataSource = dtcmb;
                                 cmb.DataValueField = "Code";
                                 cmb.DataTextField = "Name";
@@ -462,11 +461,11 @@ namespace FixedAssetsManagement
         }
 
         #region Save
-        public bool saveassetimport(AISWebCommon.ColumnDataCollection coll, System.Data.Common.DbTransaction trans)
+        public bool saveassetimport(ColumnDataCollection coll, System.Data.Common.DbTransaction trans)
         {
             try
             {
-                Common.UpdateTable("ERP_FA_FixedAssets", coll, AISWebCommon.AisUpdateTableType.Insert, "", conn, trans);
+                Common.UpdateTable("ERP_FA_FixedAssets", coll, AisUpdateTableType.Insert, "", conn, trans);
 
                 return true;
             }
@@ -477,7 +476,7 @@ namespace FixedAssetsManagement
                 throw;
             }
         }
-        public bool savescimport(AISWebCommon.ColumnDataCollection coll, System.Data.Common.DbTransaction trans)
+        public bool savescimport(ColumnDataCollection coll, System.Data.Common.DbTransaction trans)
         {
             try
             {
@@ -491,8 +490,8 @@ namespace FixedAssetsManagement
                 Code = Common.incval(Code);
                 coll.Add("code", Code);
                 coll.Add("facode", facode);
-                coll.Add("idate", System.DateTime.Today.Date);
-                Common.UpdateTable("ERP_FA_AMCS", coll, AISWebCommon.AisUpdateTableType.Insert, "", conn, trans);
+                coll.Add("idate", DateTime.Today);
+                Common.UpdateTable("ERP_FA_AMCS", coll, AisUpdateTableType.Insert, "", conn, trans);
                 return true;
             }
             catch (Exception ex)
@@ -513,7 +512,7 @@ namespace FixedAssetsManagement
                 isservicecontract = false;
                 ColumnDataCollection coll = null;
                 ColumnDataCollection colls = null;
-                string txt1 = null;
+                string cellText = null;
                 DataTable data = (DataTable)Session["Dataval"];
                 int colcount = gv_GridView.HeaderRow.Cells.Count;
                 for (int row = 0; row < data.Rows.Count; row++)
@@ -523,39 +522,38 @@ namespace FixedAssetsManagement
 
                     for (int col = 0; col < colcount; col++)
                     {
-                        collitem collitem1 = new collitem();
-                        string colhv = AISWebCommon.Common.MyCStr(gv_GridView.HeaderRow.Cells[col].Text);
+                        string colhv = Common.MyCStr(gv_GridView.HeaderRow.Cells[col].Text);
 
                         foreach (coldata item in clsFAMenu.colldata)
                         {
-                            if (AISWebCommon.Common.AISCompareString(colhv, AISWebCommon.Common.MyCStr(item.text)) == AISCompareStringResult.Equal && AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), "Select") != AISCompareStringResult.Equal)
+                            if (Common.AISCompareString(colhv, Common.MyCStr(item.text)) == AISCompareStringResult.Equal && Common.AISCompareString(Common.MyCStr(item.Code), "Select") != AISCompareStringResult.Equal)
                             {
 
-                                txt1 = AISWebCommon.Common.MyCStr(data.Rows[row][col]);
-                                txt1 = txt1.Replace("&nbsp;", "");
+                                cellText = Common.MyCStr(data.Rows[row][col]);
+                                cellText = cellText.Replace("&nbsp;", "");
 
-                                if (",VREFNO,REMARKS,SERCONTRACTTYP,STARTDATE,ENDDATE,".Contains("," + AISWebCommon.Common.AISUCase(item.Code) + ","))
+                                if (",VREFNO,REMARKS,SERCONTRACTTYP,STARTDATE,ENDDATE,".Contains("," + Common.AISUCase(item.Code) + ","))
                                 {
-                                    if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("StartDate")) == AISCompareStringResult.Equal || AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("EndDate")) == AISCompareStringResult.Equal)
+                                    if (Common.AISCompareString(Common.MyCStr(item.Code), Common.AISUCase("StartDate")) == AISCompareStringResult.Equal || Common.AISCompareString(Common.MyCStr(item.Code), Common.AISUCase("EndDate")) == AISCompareStringResult.Equal)
                                     {
-                                        colls.Add(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.MyCDate(txt1));
+                                        colls.Add(Common.MyCStr(item.Code), Common.MyCDate(cellText));
                                     }
                                     else
                                     {
-                                        colls.Add(AISWebCommon.Common.MyCStr(item.Code), txt1);
+                                        colls.Add(Common.MyCStr(item.Code), cellText);
                                     }
                                 }
                                 else
                                 {
-                                    if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("vcode")) != AISCompareStringResult.Equal)
-                                        coll.Add(AISWebCommon.Common.MyCStr(item.Code), txt1);
+                                    if (Common.AISCompareString(Common.MyCStr(item.Code), Common.AISUCase("vcode")) != AISCompareStringResult.Equal)
+                                        coll.Add(Common.MyCStr(item.Code), cellText);
 
                                 }
 
-                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("vcode"))==AISCompareStringResult.Equal)
+                                if (Common.AISCompareString(Common.MyCStr(item.Code), Common.AISUCase("vcode"))==AISCompareStringResult.Equal)
                                 {
-                                    colls.Add("vendor", txt1);
-                                    if (AISWebCommon.Common.MyLen(txt1) > 0)
+                                    colls.Add("vendor", cellText);
+                                    if (Common.MyLen(cellText) > 0)
                                     {
                                         vendorcode = true;
                                     }
@@ -565,9 +563,9 @@ namespace FixedAssetsManagement
                                     }
                                     isservicecontract = true;
                                 }
-                                if (AISWebCommon.Common.AISCompareString(AISWebCommon.Common.MyCStr(item.Code), AISWebCommon.Common.AISUCase("code")) == AISCompareStringResult.Equal && AISWebCommon.Common.MyLen(txt1) > 0)
+                                if (Common.AISCompareString(Common.MyCStr(item.Code), Common.AISUCase("code")) == AISCompareStringResult.Equal && Common.MyLen(cellText) > 0)
                                 {
-                                    facode = txt1;
+                                    facode = cellText;
                                 }
 
 
@@ -620,7 +618,7 @@ namespace FixedAssetsManagement
         protected void gv_GridView_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             gv_GridView.PageIndex = e.NewPageIndex;
-            gv_GridView.DataSource = (DataTable)Session["Dataval"];
+            gv_GridView.DataSource = Session["Dataval"];
             gv_GridView.DataBind();
         }
     }
