@@ -106,7 +106,7 @@ namespace FixedAssetsManagement
             clsAisReportSetting.AddRep(lst, "Model No", "modelno", 10, false);
             clsAisReportSetting.AddRep(lst, "Vendor", "vendor", 10, false);
             clsAisReportSetting.AddRep(lst, "AMC Expiry Date", "ExpiryDate", 35, false);
-            DataTable dtExp = new DataTable();
+            DataTable dtExp;
             fromDate = Common.MyCDate(txtFromDate.Text);
             toDate = Common.MyCDate(txtToDate.Text);
             dtExp = clsAMC.GetAMCdue(conn, null, fromDate, toDate);

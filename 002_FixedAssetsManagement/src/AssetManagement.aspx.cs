@@ -38,7 +38,7 @@ namespace FixedAssetsManagement
 
         protected void cmdNew_Click(object sender, EventArgs e)
         {
-            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"" + "" + "\");", true);
+            ScriptManager.RegisterStartupScript(Page, Page.GetType(), "", "JavaScript:ShowForm(\"\");", true);
 
         }
         protected void cmdRefresh_Click(object sender, EventArgs e)
@@ -76,12 +76,12 @@ namespace FixedAssetsManagement
         }
         protected void cmdLoadTr_Click(object sender, EventArgs e)
         {
-            int lan_temp = maingrida.SelectedIndex;
+            int selectedIndex = maingrida.SelectedIndex;
             GridViewRow row = maingrida.SelectedRow;
             if (row != null)
             {
-                LoadAMCDATA(Common.MyCStr((row).Cells[0]));
-                maingrida.SelectedIndex = lan_temp;
+                LoadAMCDATA(Common.MyCStr(row.Cells[0]));
+                maingrida.SelectedIndex = selectedIndex;
             }
 
         }
@@ -100,7 +100,7 @@ namespace FixedAssetsManagement
             clsAisReportSetting.AddRep(reportColumnDetails, "Make", "Make", 10, false);
 
             clsAisReportSetting.AddRep(reportColumnDetails, "Location", "Location", 10, false);
-            DataTable dtDataToDisplay = new DataTable();
+            DataTable dtDataToDisplay;
             dtDataToDisplay = clsFixedAssets.GetAllAsset(conn, null);
             if (dtDataToDisplay.Rows.Count > 0)
             {

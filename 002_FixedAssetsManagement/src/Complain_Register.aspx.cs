@@ -162,7 +162,7 @@ namespace FixedAssetsManagement
             clsAisReportSetting.AddRep(arr, "Completed Date", "completedate", 35, false);
             clsAisReportSetting.AddRep(arr, "Status", "Status", 10, false);
 
-            DataTable dt = new DataTable();
+            DataTable dt;
             fromDate = Common.MyCDate(txtFromDate.Text);
             toDate = Common.MyCDate(txtToDate.Text);
             query = getQuery() + getStatus(toDate);
@@ -172,10 +172,10 @@ namespace FixedAssetsManagement
             if (dt.Rows.Count > 0)
             {
 
-                StringBuilder userDetailsStr = clsAisReportSetting.ShowReportOutput("Excel", "Compalints Register", arr, dt, "Compalints Register", new System.Collections.ArrayList(), new System.Collections.ArrayList(), "", "", "", "", "", "", 0, dt.Rows.Count, false, false);
+                StringBuilder reportText = clsAisReportSetting.ShowReportOutput("Excel", "Compalints Register", arr, dt, "Compalints Register", new System.Collections.ArrayList(), new System.Collections.ArrayList(), "", "", "", "", "", "", 0, dt.Rows.Count, false, false);
 
                 System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
-                Byte[] userDetailsBytes = encoding.GetBytes(userDetailsStr.ToString());
+                Byte[] reportBytes = encoding.GetBytes(reportText.ToString());
 
                 Response.Clear();
                 Response.Buffer = true;
@@ -201,7 +201,7 @@ namespace FixedAssetsManagement
 
                 Response.Charset = "";
                 Response.Cache.SetCacheability(HttpCacheability.Private);
-                Response.BinaryWrite(userDetailsBytes);
+                Response.BinaryWrite(reportBytes);
                 Response.End();
 
             }

@@ -38,8 +38,7 @@ namespace FixedAssetsManagement
             if (Common.MyLen(HiddenField1.Value) > 0)
             {
                 
-                code = HiddenField1.Value.ToString();
-                clsPatient new1 = new clsPatient();
+                code = HiddenField1.Value;
                 DataTable table = clsPatient.GetPatientByCode(code, conn, null);
                 txtregno.Text = Common.MyCStr(table.Rows[0]["PATNO"]);
                 txtpatName.Text = Common.MyCStr(table.Rows[0]["NAME"]);
@@ -69,17 +68,14 @@ namespace FixedAssetsManagement
 
         protected DateTime getDateTime(string date, string hh, string mm)
         {
-            DateTime ldt_date;
             DateTime ldt_mydate = Common.MyCDate(date);
             ldt_mydate = ldt_mydate.AddHours(Common.MyCDbl(hh));
-            ldt_date = ldt_mydate.AddMinutes(Common.MyCDbl(mm));
-            return ldt_date;
+            return ldt_mydate.AddMinutes(Common.MyCDbl(mm));
         }
        
 
         public bool SaveUserTR(clsUserTR obj, bool isNew)
         {
-            bool flag;
             DbConnection con = Common.GetConnection("Conn");
             try
             {
@@ -89,13 +85,11 @@ namespace FixedAssetsManagement
                     if (obj.SaveData(isNew, con, trans))
                     {
                         trans.Commit();
-                        flag = true;
-                        return flag;
+                        return true;
                     }
                      
                     trans.Rollback();
-                    flag = false;
-                    return flag;
+                    return false;
 
                 }
 

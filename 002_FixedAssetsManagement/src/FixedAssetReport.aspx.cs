@@ -144,7 +144,7 @@ namespace FixedAssetsManagement
                         Query = " where icode = '" + ddItems.SelectedValue.Replace("'", "''") + "' " + sort;
                 }
                 else
-                    Query = (sort != null) ? sort : "";
+                    Query = sort;
                 return Query;
         }
 
@@ -160,15 +160,15 @@ namespace FixedAssetsManagement
             clsAisReportSetting.AddRep(arr, "Location", "Location", 10, false);
             clsAisReportSetting.AddRep(arr, "Vendor", "lastvendor", 10, false);
 
-            DataTable dt = new DataTable();
+            DataTable dt;
             string Query = this.getQuery();
             dt = clsFixedAssets.getQueryforAsset(Query, conn);
             if (dt.Rows.Count > 0)
             {
-                StringBuilder userDetailsStr = clsAisReportSetting.ShowReportOutput("Excel", "Assets Report", arr, dt, "Fixed Assets Report", new ArrayList(), new ArrayList(), "", "", "", "", "", "", 0, dt.Rows.Count, false, false);
+                StringBuilder reportText = clsAisReportSetting.ShowReportOutput("Excel", "Assets Report", arr, dt, "Fixed Assets Report", new ArrayList(), new ArrayList(), "", "", "", "", "", "", 0, dt.Rows.Count, false, false);
 
                 UTF8Encoding encoding = new UTF8Encoding();
-                Byte[] userDetailsBytes = encoding.GetBytes(userDetailsStr.ToString());
+                Byte[] reportBytes = encoding.GetBytes(reportText.ToString());
 
                 Response.Clear();
                 Response.Buffer = true;
@@ -193,7 +193,7 @@ namespace FixedAssetsManagement
 
                 Response.Charset = "";
                 Response.Cache.SetCacheability(HttpCacheability.Private);
-                Response.BinaryWrite(userDetailsBytes);
+                Response.BinaryWrite(reportBytes);
                 Response.End();
             }
 

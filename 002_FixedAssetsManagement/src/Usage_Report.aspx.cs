@@ -44,25 +44,25 @@ namespace FixedAssetsManagement
 
             if (days.SelectedIndex == 0)
             {
-                txtFromDate.Text = Common.MyCStr(Common.MyCDate(DateTime.Now, "dd/MMM/yyyy ").ToShortDateString());
-                txtToDate.Text = Common.MyCStr(Common.MyCDate(DateTime.Now, "dd/MMM/yyyy ").ToShortDateString());
+                txtFromDate.Text = Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").ToShortDateString();
+                txtToDate.Text = Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").ToShortDateString();
             }
             else if (days.SelectedIndex == 1)
             {
-                txtFromDate.Text = Common.MyCStr(Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").AddDays(-1).ToShortDateString());
-                txtToDate.Text = Common.MyCStr(Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").ToShortDateString());
+                txtFromDate.Text = Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").AddDays(-1).ToShortDateString();
+                txtToDate.Text = Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").ToShortDateString();
             }
             else if (days.SelectedIndex == 2)
             {
 
-                txtFromDate.Text = Common.MyCStr(Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").AddDays(-7).ToShortDateString());
-                txtToDate.Text = Common.MyCStr(Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").ToShortDateString());
+                txtFromDate.Text = Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").AddDays(-7).ToShortDateString();
+                txtToDate.Text = Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").ToShortDateString();
             }
             else if (days.SelectedIndex == 3)
             {
 
-                txtFromDate.Text = Common.MyCStr(Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").AddMonths(-1).ToShortDateString());
-                txtToDate.Text = Common.MyCStr(Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").ToShortDateString());
+                txtFromDate.Text = Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").AddMonths(-1).ToShortDateString();
+                txtToDate.Text = Common.MyCDate(DateTime.Now, "dd/MMM/yyyy").ToShortDateString();
             }
             else
             {
@@ -111,9 +111,9 @@ namespace FixedAssetsManagement
 
             }
             else if (ddItems.Enabled == true && ddLocation.Enabled == false && ddItems.SelectedIndex > 0)
-                lstrqry = " and icode = '" + ddItems.SelectedValue.ToString().Replace("'", "''") + "'";
+                lstrqry = " and icode = '" + ddItems.SelectedValue.Replace("'", "''") + "'";
             else if (ddItems.Enabled == true && ddItems.SelectedIndex > 0 && ddLocation.Enabled == true && ddLocation.SelectedIndex > 0)
-                lstrqry = " and locname = '" + ddLocation.SelectedItem.Text.Replace("'", "''") + "' and icode = '" + ddItems.SelectedValue.ToString().Replace("'", "''") + "'";
+                lstrqry = " and locname = '" + ddLocation.SelectedItem.Text.Replace("'", "''") + "' and icode = '" + ddItems.SelectedValue.Replace("'", "''") + "'";
 
             return lstrqry;
 
@@ -145,7 +145,7 @@ namespace FixedAssetsManagement
             clsAisReportSetting.AddRep(reportColumnDetails, "Patient Name", "name", 10, false);           
             clsAisReportSetting.AddRep(reportColumnDetails, "From Date", "fromdate", 10, false);            
             clsAisReportSetting.AddRep(reportColumnDetails, "To Date", "todate", 10, false);
-            DataTable dtDataToDisplay = new DataTable();
+            DataTable dtDataToDisplay;
             string query = GetQuery();
             fromDate = Common.MyCDate(txtFromDate.Text);
             toDate = Common.MyCDate(txtToDate.Text);

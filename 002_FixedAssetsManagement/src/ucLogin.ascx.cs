@@ -90,7 +90,7 @@ namespace FixedAssetsManagement
         {
             String errorMessage = "";
             Boolean loggedIn = false;
-            Int32 localLogin = (Int32)(Common.MyCDbl(Session["LoginTry"]));
+            Int32 localLogin = (Int32)Common.MyCDbl(Session["LoginTry"]);
             Session["LoginTry"] = ++localLogin;
             if (localLogin > 3)
             {
@@ -120,8 +120,6 @@ namespace FixedAssetsManagement
                 if(Common.MyLen(Session["RequestedPage"]) > 0 && IsLocalUrl(Common.MyCStr(Session["RequestedPage"]))) {
                     ToPage = Common.MyCStr(Session["RequestedPage"]);
                 }
-                Session["RequestedPage"] = "";
-                Session["RequestedPage"] = null;
                 Session.Remove("RequestedPage");
                 Response.Redirect(ToPage, true);
             }
